@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// Fields lie in declared order; reordering changes what native code reads.
+/// </summary>
+public struct BlockInfo
+{
+	public uint PosX;
+	public uint PosY;
+	public int Depth;
+	public Identity Info;
+	public IntPtr HandleA;
+	public IntPtr HandleB;
+}

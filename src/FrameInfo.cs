@@ -1,0 +1,20 @@
+using System;
+
+/// <summary>
+/// Field order and types set the native layout; do not reorder.
+/// </summary>
+public struct FrameInfo
+{
+	public uint Flags;
+	public uint Width;
+	public uint Height;
+	public uint Stride;
+	public Identity Format;
+	public uint Pitch;
+	public uint Reserved;
+	public uint Offset;
+	public uint Length;
+	public double Scale;
+	public double Ratio;
+	public uint Count;
+}
