@@ -287,7 +287,7 @@ public sealed class CatalogForm : Form
             siteSuppCode = string.Empty;
             if (siteEditName == string.Empty)
             {
-                DialogHelper.Message("Calculs écarts...", "Nom d'édition non renseigné !", DialogHelper.MessageKind.Ok);
+                DialogHelper.Show("Calculs écarts...", "Nom d'édition non renseigné !", DialogHelper.MessageKind.Ok);
                 return;
             }
         }
@@ -324,7 +324,7 @@ public sealed class CatalogForm : Form
             return;
         }
 
-        DialogHelper.Message("Calculs écarts...", "Aucun Duel", DialogHelper.MessageKind.Ok);
+        DialogHelper.Show("Calculs écarts...", "Aucun Duel", DialogHelper.MessageKind.Ok);
     }
 
     protected override void OnPaint(PaintEventArgs e) { }

@@ -44,7 +44,7 @@ public sealed class Thumbnail
         {
             if (Url == String.Empty)
             {
-                thumbnail = AppSettings.afz().iw;
+                thumbnail = AppSettings.GetInstance().iw;
             }
             else if (Url.StartsWith(@"resource://"))
             {

@@ -154,8 +154,8 @@ public sealed class ImageBrowserForm : Form
     }
     private void FSelectAlignment(Object sender, int page)
     {
-        this.Paging.PageNumber = page;
-        CatalogForm.GetInstance().SetPageNumber(this.Paging.PageNumber);
+        this.Paging.Page = page;
+        CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
         FResetPreview();
     }
     private void ImageBrowserForm_Load(object sender, EventArgs e)
@@ -226,7 +226,8 @@ public sealed class ImageBrowserForm : Form
         {
             this.FFooter.SetLocation(new Point(0, ((Control)this.FSelectedPreviewItemLast).Top + ((Control)this.FSelectedPreviewItemLast).Height));
             this.FFooter.Width = this.ThumbnailPanel.Width - margin;
-            this.FFooter.SetPage(this.Paging.PageNumber);
+            this.FFooter.SetPage(this.Paging.Page);
+            this.FFooter.Visible = true;
             this.ThumbnailPanel.Controls.Add(this.FFooter);
             totalHeight = totalHeight + this.FFooter.Height + 20;
         }
@@ -302,7 +303,7 @@ public sealed class ImageBrowserForm : Form
                         return;
                     }
                 }
-                string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + StringTable.GetString(-955873891);
+                string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + StringTable.GetString(-955873891);
                 if (CurrentAlbum == null || SelectedThumbnail == null)
                 {
                     return;
@@ -312,17 +313,17 @@ public sealed class ImageBrowserForm : Form
                 {
                     return;
                 }
-                if (this.SelectedThumbnail.GetItem().Link.Trim() == string.Empty)
+                if (this.SelectedThumbnail.GetItem().DetailText.Trim() == string.Empty)
                 {
                     DialogHelper.Show(StringTable.GetString(-955871942), StringTable.GetString(-955868456), DialogHelper.MessageKind.Notice);
                     return;
                 }
-                String FExternalAppRunFile = this.SelectedThumbnail.GetItem().Program;
+                String FExternalAppRunFile = this.SelectedThumbnail.GetItem().Title;
                 String FExternalAppRunBatFile = path + StringTable.GetString(-955872759);
                 StreamWriter FStreamWriter = new StreamWriter(FExternalAppRunBatFile, false, System.Text.Encoding.Default);
                 FStreamWriter.WriteLine(StringTable.GetString(-955872743));
                 FStreamWriter.WriteLine(StringTable.GetString(-955872529) + FExternalAppRunFile);
-                FStreamWriter.WriteLine(this.SelectedThumbnail.GetItem().Link);
+                FStreamWriter.WriteLine(this.SelectedThumbnail.GetItem().DetailText);
                 FStreamWriter.Close();
                 Process.Start(FExternalAppRunBatFile, string.Empty);
             }
@@ -341,17 +342,17 @@ public sealed class ImageBrowserForm : Form
     }
     private void FPreviousPage(object sender, EventArgs e)
     {
-        if (this.Paging.PageNumber == 1)
+        if (this.Paging.Page == 1)
         {
             return;
         }
-        this.Paging.PageNumber--;
-        CatalogForm.GetInstance().SetPageNumber(this.Paging.PageNumber);
+        this.Paging.Page--;
+        CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
         FResetPreview();
     }
     private void FResetPreview()
     {
-        ConfirmRequest request = new ConfirmRequest(this.CurrentAlbum, this.Paging.Mode, this.Paging.PageNumber, this.Paging.Margin, this.Paging.Border);
+        ConfirmRequest request = new ConfirmRequest(this.CurrentAlbum, this.Paging.Query, this.Paging.Page, this.Paging.FirstOption, this.Paging.SecondOption);
         if (!SplashForm.ShowSplash(StringTable.GetString(-955871959), (IActionRequest)request))
         {
             return;
@@ -370,8 +371,8 @@ public sealed class ImageBrowserForm : Form
     }
     private void FNextPage(object sender, EventArgs e)
     {
-        this.Paging.PageNumber++;
-        CatalogForm.GetInstance().SetPageNumber(this.Paging.PageNumber);
+        this.Paging.Page++;
+        CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
         FResetPreview();
     }
     private void FSetGridMode(object sender, EventArgs e)
@@ -422,7 +423,7 @@ public sealed class ImageBrowserForm : Form
                 return;
             }
         }
-        if (this.SelectedThumbnail.GetItem().GetProperty(StringTable.GetString(-955868378)) == StringTable.GetString(-955871779))
+        if (this.SelectedThumbnail.GetItem().GetAttributeValue(StringTable.GetString(-955868378)) == StringTable.GetString(-955871779))
         {
             DialogHelper.Show(StringTable.GetString(-955871942), StringTable.GetString(-955868367), DialogHelper.MessageKind.Notice);
             return;
@@ -432,14 +433,14 @@ public sealed class ImageBrowserForm : Form
         {
             return;
         }
-        if (this.SelectedThumbnail.GetItem().Link.Trim() == string.Empty)
+        if (this.SelectedThumbnail.GetItem().DetailText.Trim() == string.Empty)
         {
             DialogHelper.Show(StringTable.GetString(-955871942), StringTable.GetString(-955868456), DialogHelper.MessageKind.Notice);
             return;
         }
         ItemEditor editor = new ItemEditor(this.CurrentAlbum, this.SelectedThumbnail.GetItem());
-        EditorWindow.GetInstance().AddEditor(editor);
-        EditorWindow.GetInstance().Show();
+        MainForm.GetInstance().AddPreview(editor.Row);
+        MainForm.GetInstance().Show();
     }
     private void ImageBrowserForm_Deactivate(object sender, EventArgs e)
     {
@@ -626,7 +627,7 @@ public sealed class ImageBrowserForm : Form
         int dy = e.Y - this.FDownMove.Y;
         if (Math.Abs(dx) > this.FSwipeThreshold)
         {
-            if (CurrentAlbum.name == StringTable.GetString(-955874216) || (this.Paging.PageNumber == 1 && dx > 0))
+            if (CurrentAlbum.name == StringTable.GetString(-955874216) || (this.Paging.Page == 1 && dx > 0))
             {
                 return;
             }

@@ -14,7 +14,7 @@ public sealed class LicenseManager {
     private String signatureKeyXml = StringTable.nl(-955849076);
     private String decryptionKeyXml = StringTable.nl(-955848826);
     private String licenseUrl = StringTable.nl(-955843816);
-    private String licensePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + StringTable.nl(-955843636);
+    private String licensePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + StringTable.nl(-955843636);
     private String license;
 
     private LicenseManager() {

@@ -156,7 +156,7 @@ public sealed class MainForm : Form
     // time.
     if (downloadXml.Previews.Count > 0 && this.panelList.Controls.Count == 0)
     {
-      if (DialogHelper.Confirm("첨부파일 여부 확인", "첨부파일 확인창", DialogHelper.MessageKind.Question))
+      if (DialogHelper.Show("첨부파일 여부 확인", "첨부파일 확인창", DialogHelper.MessageKind.Question))
       {
           // Previews and Files are parallel lists: entry i of each belongs to the same task.
           for (int i = 0; i < downloadXml.Previews.Count; i++)
@@ -166,6 +166,7 @@ public sealed class MainForm : Form
               ItemEditor editor = new ItemEditor(album, video);
               editor.File = downloadXml.Files[i];
               editor.SetState(TaskItemControl.ItemState.Waiting);
+          this.AddPreview(editor.Row);
           }
       }
     }
@@ -180,7 +181,7 @@ public sealed class MainForm : Form
       // Completed tasks are left out, so they do not come back on the next restore.
       if (item.State != TaskItemControl.ItemState.Completed)
       {
-        downloadXml.AddPreview(item.GetController().Video, item.GetController().File);
+        downloadXml.AddPreview(item.GetController().Item, item.GetController().File);
       }
     }
 

@@ -38,7 +38,7 @@ public sealed class MainForm2 : Form
 
     protected override void OnResize(EventArgs e)
     {
-        appSetting.my(e);
+        appSetting.HandleEvent(e);
         base.OnResize(e);
     }
 
@@ -52,7 +52,7 @@ public sealed class MainForm2 : Form
 
     protected override void OnPaint(PaintEventArgs e)
     {
-        appSetting.my(e);
+        appSetting.HandleEvent(e);
     }
 
 }

@@ -19,19 +19,19 @@ public sealed partial class MainForm3 : Form
         cbFormat.DataSource = SourceBase.GetSources();
         // Setting Checked raises the designer-wired CheckStateChanged handler, which writes the
         // same value back to the settings.
-        cbGroupingOn.Checked = (AppSettings.getSettingsProp().get("GroupingON") == "1");
-        cbSerialLogging.Checked = (AppSettings.getSettingsProp().get("SerialLogging") == "1");
-        cbContinuousRead.Checked = (AppSettings.getSettingsProp().get("ContinuousRead") == "1");
-        lbSnap.Text = AppSettings.getSettingsProp().get("CumulativeSnapInterval");
-        lbSnapMulti.Text = AppSettings.getSettingsProp().get("CumulativeSnap");
-        lbCooldownValue.Text = AppSettings.getSettingsProp().get("CooldownTime");
-        lbReadLdsValue.Text = AppSettings.getSettingsProp().get("ReadLds");
-        lbTrainHopValue.Text = AppSettings.getSettingsProp().get("TrainHopInterval");
-        if (AppSettings.getSettingsProp().get("GPSLF") == "1")
+        cbGroupingOn.Checked = (AppSettings.GetInstance().GetValue("GroupingON") == "1");
+        cbSerialLogging.Checked = (AppSettings.GetInstance().GetValue("SerialLogging") == "1");
+        cbContinuousRead.Checked = (AppSettings.GetInstance().GetValue("ContinuousRead") == "1");
+        lbSnap.Text = AppSettings.GetInstance().GetValue("CumulativeSnapInterval");
+        lbSnapMulti.Text = AppSettings.GetInstance().GetValue("CumulativeSnap");
+        lbCooldownValue.Text = AppSettings.GetInstance().GetValue("CooldownTime");
+        lbReadLdsValue.Text = AppSettings.GetInstance().GetValue("ReadLds");
+        lbTrainHopValue.Text = AppSettings.GetInstance().GetValue("TrainHopInterval");
+        if (AppSettings.GetInstance().GetValue("GPSLF") == "1")
             cbGPS.Checked = true;
         else
             cbGPS.Checked = false;
-        if (AppSettings.getSettingsProp().get("UseScales") == "1")
+        if (AppSettings.GetInstance().GetValue("UseScales") == "1")
         {
             // The click handlers are called directly to sync both radio buttons and enable the
             // matching panel; this also writes the same UseScales value back.
@@ -42,8 +42,8 @@ public sealed partial class MainForm3 : Form
             rbNullScales_Click(this, new EventArgs());
         }
         // The key is spelled "AdaperPort" here and in both adapter steppers; all three must match.
-        lbAdapterPort.Text = AppSettings.getSettingsProp().get("AdaperPort");
-        tbFileLocation.Text = AppSettings.getSettingsProp().get("LogFileLocation");
+        lbAdapterPort.Text = AppSettings.GetInstance().GetValue("AdaperPort");
+        tbFileLocation.Text = AppSettings.GetInstance().GetValue("LogFileLocation");
         tbFileLocation.Focus();
 
         try
@@ -73,9 +73,9 @@ public sealed partial class MainForm3 : Form
 
     private void initFileSystem()
     {
-        DirectoryInfo di = new DirectoryInfo(AppSettings.getSettingsProp().fileSystemRoot + @"\Scales");
+        DirectoryInfo di = new DirectoryInfo(AppSettings.GetInstance().ProductPath + "Scales");
         cbScales.Items.Clear();
-        String selectedScale = AppSettings.getSettingsProp().get("Scale");
+        String selectedScale = AppSettings.GetInstance().GetValue("Scale");
         int count = 0;
         int selectedIndex = -1;
         foreach (DirectoryInfo item in di.GetDirectories())
@@ -120,7 +120,7 @@ public sealed partial class MainForm3 : Form
             // becomes "\Storage\Logs\".
             String tempFileLocation = saveFileDialog.FileName.Replace(fileLocationParts[fileLocationParts.Length - 1], String.Empty);
             tbFileLocation.Text = tempFileLocation;
-            AppSettings.getSettingsProp().set("LogFileLocation", tempFileLocation);
+            AppSettings.GetInstance().SetValue("LogFileLocation", tempFileLocation);
         }
     }
 
@@ -150,7 +150,7 @@ public sealed partial class MainForm3 : Form
         {
             selected = "1";
         }
-        AppSettings.getSettingsProp().set(sg.ToString() + "Selected", selected);
+        AppSettings.GetInstance().SetValue(sg.ToString() + "Selected", selected);
     }
 
     private void btSelectAll_ParentChanged(object sender, EventArgs e)
@@ -160,7 +160,7 @@ public sealed partial class MainForm3 : Form
         {
             if (item.usesTextSearch)
             {
-                AppSettings.getSettingsProp().set(item.ToString() + "Selected", "1");
+                AppSettings.GetInstance().SetValue(item.ToString() + "Selected", "1");
                 item.disabled = true;
             }
         }
@@ -171,7 +171,7 @@ public sealed partial class MainForm3 : Form
         // Unlike select-all, this clears every source.
         foreach (SourceBase item in (List<SourceBase>)this.cbFormat.DataSource)
         {
-            AppSettings.getSettingsProp().set(item.ToString() + "Selected", "0");
+            AppSettings.GetInstance().SetValue(item.ToString() + "Selected", "0");
             item.disabled = false;
         }
     }
@@ -180,7 +180,7 @@ public sealed partial class MainForm3 : Form
     {
         // Only store() persists; every handler on this screen calls set(). Storing before the
         // other forms refresh lets them see the new values.
-        AppSettings.getSettingsProp().store();
+        AppSettings.GetInstance().Save();
         CatalogForm.GetInstance().CatalogBox.DataSource = SourceBase.GetDisabledSources();
         ImageBrowserForm.GetInstance().ApplyDisplaySettings();
         MainForm.GetInstance().ReloadLimit();
@@ -192,11 +192,11 @@ public sealed partial class MainForm3 : Form
     {
         if (cbGroupingOn.Checked)
         {
-            AppSettings.getSettingsProp().set("GroupingON", "1");
+            AppSettings.GetInstance().SetValue("GroupingON", "1");
         }
         else
         {
-            AppSettings.getSettingsProp().set("GroupingON", "0");
+            AppSettings.GetInstance().SetValue("GroupingON", "0");
         }
     }
 
@@ -209,11 +209,11 @@ public sealed partial class MainForm3 : Form
     {
         if (cbGPS.Checked)
         {
-            AppSettings.getSettingsProp().set("GPSLF", "1");
+            AppSettings.GetInstance().SetValue("GPSLF", "1");
         }
         else
         {
-            AppSettings.getSettingsProp().set("GPSLF", "0");
+            AppSettings.GetInstance().SetValue("GPSLF", "0");
         }
     }
 
@@ -221,11 +221,11 @@ public sealed partial class MainForm3 : Form
     {
         if (cbSerialLogging.Checked)
         {
-            AppSettings.getSettingsProp().set("SerialLogging", "1");
+            AppSettings.GetInstance().SetValue("SerialLogging", "1");
         }
         else
         {
-            AppSettings.getSettingsProp().set("SerialLogging", "0");
+            AppSettings.GetInstance().SetValue("SerialLogging", "0");
         }
     }
 
@@ -238,7 +238,7 @@ public sealed partial class MainForm3 : Form
             return;
         lbValue--;
         lbSnap.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("CumulativeSnapInterval", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("CumulativeSnapInterval", lbValue.ToString());
     }
 
     private void lbPlus_Click(object sender, EventArgs e)
@@ -247,7 +247,7 @@ public sealed partial class MainForm3 : Form
         
         lbValue++;
         lbSnap.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("CumulativeSnapInterval", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("CumulativeSnapInterval", lbValue.ToString());
     }
 
     private void lbSnapMulti_Click(object sender, EventArgs e)
@@ -258,7 +258,7 @@ public sealed partial class MainForm3 : Form
             return;
         lbValue++;
         lbSnapMulti.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("CumulativeSnap", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("CumulativeSnap", lbValue.ToString());
     }
 
     private void lbSnapMultiMinus_Click(object sender, EventArgs e)
@@ -268,7 +268,7 @@ public sealed partial class MainForm3 : Form
             return;
         lbValue--;
         lbSnapMulti.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("CumulativeSnap", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("CumulativeSnap", lbValue.ToString());
 
     }
 
@@ -321,11 +321,11 @@ public sealed partial class MainForm3 : Form
     {
         if (cbContinuousRead.Checked)
         {
-            AppSettings.getSettingsProp().set("ContinuousRead", "1");
+            AppSettings.GetInstance().SetValue("ContinuousRead", "1");
         }
         else
         {
-            AppSettings.getSettingsProp().set("ContinuousRead", "0");
+            AppSettings.GetInstance().SetValue("ContinuousRead", "0");
         }
     }
 
@@ -335,7 +335,7 @@ public sealed partial class MainForm3 : Form
 
         lbValue++;
         lbCooldownValue.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("CooldownTime", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("CooldownTime", lbValue.ToString());
     }
 
     private void btMinus_Click(object sender, EventArgs e)
@@ -345,7 +345,7 @@ public sealed partial class MainForm3 : Form
             return;
         lbValue--;
         lbCooldownValue.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("CooldownTime", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("CooldownTime", lbValue.ToString());
     }
 
     private void btReadPlus_Click(object sender, EventArgs e)
@@ -357,7 +357,7 @@ public sealed partial class MainForm3 : Form
         // 512, 1024, 2048 is four presses up.
         lbValue = lbValue * 2;
         lbReadLdsValue.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("ReadLds", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("ReadLds", lbValue.ToString());
     }
 
     private void btReadMinus_Click(object sender, EventArgs e)
@@ -368,7 +368,7 @@ public sealed partial class MainForm3 : Form
         // Mirrors the doubling: 2048 halves to 128 in four presses, stopping at 128.
         lbValue = lbValue / 2;
         lbReadLdsValue.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("ReadLds", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("ReadLds", lbValue.ToString());
     }
 
     /// <summary>
@@ -403,7 +403,7 @@ public sealed partial class MainForm3 : Form
             return;
         lbValue--;
         lbTrainHopValue.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("TrainHopInterval", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("TrainHopInterval", lbValue.ToString());
     }
 
     private void tbTrainHopPlus_Click(object sender, EventArgs e)
@@ -412,7 +412,7 @@ public sealed partial class MainForm3 : Form
 
         lbValue++;
         lbTrainHopValue.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("TrainHopInterval", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("TrainHopInterval", lbValue.ToString());
     }
 
     private void cbScales_SelectedIndexChanged(object sender, EventArgs e)
@@ -420,7 +420,7 @@ public sealed partial class MainForm3 : Form
         // Guards the empty list that a missing or empty Scales folder leaves.
         if (cbScales.Items.Count > 0) { 
             String scale = cbScales.SelectedItem.ToString();
-            AppSettings.getSettingsProp().set("Scale", scale);
+            AppSettings.GetInstance().SetValue("Scale", scale);
         }
     }
 
@@ -430,7 +430,7 @@ public sealed partial class MainForm3 : Form
 
         lbValue++;
         lbAdapterPort.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("AdaperPort", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("AdaperPort", lbValue.ToString());
     }
 
     private void btAdapterMinus_Click(object sender, EventArgs e)
@@ -441,7 +441,7 @@ public sealed partial class MainForm3 : Form
             return;
         lbValue--;
         lbAdapterPort.Text = lbValue.ToString();
-        AppSettings.getSettingsProp().set("AdaperPort", lbValue.ToString());
+        AppSettings.GetInstance().SetValue("AdaperPort", lbValue.ToString());
     }
 
     private void rbNullScales_Click(object sender, EventArgs e)
@@ -453,7 +453,7 @@ public sealed partial class MainForm3 : Form
         // port. Only one is enabled at a time.
         panel2.Enabled = true;
         panelScales.Enabled = false;
-        AppSettings.getSettingsProp().set("UseScales", "0");
+        AppSettings.GetInstance().SetValue("UseScales", "0");
     }
 
     private void rbScales_Click(object sender, EventArgs e)
@@ -462,7 +462,7 @@ public sealed partial class MainForm3 : Form
         rbScales.Checked = true;
         panel2.Enabled = false;
         panelScales.Enabled = true;
-        AppSettings.getSettingsProp().set("UseScales", "1");
+        AppSettings.GetInstance().SetValue("UseScales", "1");
     }
 
     private void rbNullScales_CheckedChanged(object sender, EventArgs e)

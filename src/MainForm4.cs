@@ -330,7 +330,7 @@ public sealed class MainForm4 : Form
     private void OpenWebPage(object sender, EventArgs e)
     {
         ClipboardNative.SetText(edtWeb.Text);
-        if (IsWebAddress(edtWeb.Text) && DialogHelper.ShowMessage(StringTable.Get(-955872106), StringTable.Get(-955871897), DialogHelper.MessageKind.Question))
+        if (IsWebAddress(edtWeb.Text) && DialogHelper.Show(StringTable.Get(-955872106), StringTable.Get(-955871897), DialogHelper.MessageKind.Question))
         {
             Process.Start(edtWeb.Text, string.Empty);
         }
@@ -389,7 +389,7 @@ public sealed class MainForm4 : Form
             return;
         }
 
-        DialogHelper.ShowMessage(StringTable.Get(-955871942), StringTable.Get(-955871986), DialogHelper.MessageKind.Information);
+        DialogHelper.Show(StringTable.Get(-955871942), StringTable.Get(-955871986), DialogHelper.MessageKind.Information);
     }
 
     private void OpenSongsForAlbum(object sender, EventArgs e)

@@ -23,7 +23,7 @@ public sealed class ProfileSelectorForm : Form
   /// Folder "MyPreview" beside the running assembly; LoadProfiles returns no files if it does not
   /// exist.
   /// </summary>
-  private String profileDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\MyPreview\\";
+  private String profileDirectory = SYTANO.WebSiteUtil.FavoriteXml.Folder;
   /// <summary>
   /// Stays true on cancel or an empty name; only a non-empty selection in OkClicked sets it false.
   /// </summary>
@@ -218,6 +218,7 @@ public sealed class ProfileSelectorForm : Form
   private void ReloadClicked(object sender, EventArgs e)
   {
     FavoritesForm.GetInstance().ShowDialog();
+    this.LoadProfiles();
   }
 
   /// <summary>

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 
 public sealed class ResultParser : SourceBase {
-    private SourceSeven detailSource = new SourceSeven();
+    private AlternateSource detailSource = new AlternateSource();
     public ResultParser() {
         name = "www.rockstargames.com";
         emptyUrlTemplate = "gta://-1/";

@@ -58,12 +58,17 @@ public abstract class SourceBase
             sources.Add(new DetailParser());
             sources.Add(new ItemListProvider());
             sources.Add(new ConfigParser());
-            sources.Add(new SourceFive());
+            sources.Add(new AltParser());
             sources.Add(new CompositeParser());
-            sources.Add(new SourceSeven());
+            sources.Add(new AlternateSource());
             sources.Add(new SeriesScraper());
             sources.Add(new ListingSource());
-            sources.Add(new SourceNine());
+            sources.Add(new ListingParser());
+            sources.Add(new MovieScraper());
+            sources.Add(new ReportLoader());
+            sources.Add(new ResultParser());
+            sources.Add(new ShowScraper());
+            sources.Add(new SiteScraper());
 
             if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Programs) + StringTable.Get(-955871746)))
             {

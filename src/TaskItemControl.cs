@@ -84,7 +84,7 @@ public sealed partial class TaskItemControl : UserControl
     {
         if (this.State != ItemState.Connected)
         {
-            if (DialogHelper.Confirm(StringTable.Get(-955864579), StringTable.Get(-955864640), DialogHelper.MessageKind.Ok))
+            if (DialogHelper.Show(StringTable.Get(-955864579), StringTable.Get(-955864640), DialogHelper.MessageKind.Ok))
             {
                 MainForm.GetInstance().RemovePreview(this);
                 controller.Remove();

@@ -10,7 +10,7 @@ public sealed class UpdateChecker
 
     #region 變數
     private string m_sDomain = StringTable.nl(-955864944);
-    private string m_sUpdateFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + StringTable.nl(-955864711);
+    private string m_sUpdateFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + StringTable.nl(-955864711);
 
     public bool HasFailed;
     public string RemoteVersion;

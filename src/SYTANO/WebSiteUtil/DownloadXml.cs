@@ -16,7 +16,7 @@ namespace SYTANO.WebSiteUtil
 		public List<string> Files = new List<string>();
 
 		XmlSerializer serializer = new XmlSerializer(typeof(DownloadXml));
-		string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Downloads.xml";
+		string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Downloads.xml";
 
 		public DownloadXml()
 		{

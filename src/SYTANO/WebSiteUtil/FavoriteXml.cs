@@ -22,7 +22,8 @@ namespace SYTANO.WebSiteUtil
         public string size = string.Empty;
 
         XmlSerializer serializer = new XmlSerializer(typeof(FavoriteXml));
-        string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Favorites\\";
+        public static string Folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Favorites\\";
+        string path = Folder;
 
         public FavoriteXml()
         {
@@ -43,7 +44,7 @@ namespace SYTANO.WebSiteUtil
         }
         public void Save()
         {
-            // The Favorites folder must already exist; StreamWriter does not create it.
+            Directory.CreateDirectory(path);
             TextWriter writer = new StreamWriter(path + name + ".xml");
             serializer.Serialize(writer, this);
             writer.Close();

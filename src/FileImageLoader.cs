@@ -1,0 +1,33 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Net;
+
+/// <summary>
+/// Loads an image from its address (http or file).
+/// </summary>
+public static class FileImageLoader
+{
+    /// <summary>
+    /// Returns null when the image cannot be had, so the caller tries again later.
+    /// </summary>
+    public static Image ob(string url)
+    {
+        try
+        {
+            WebRequest request = WebRequest.Create(url);
+            request.Timeout = 10000;
+            using (WebResponse response = request.GetResponse())
+            using (Stream stream = response.GetResponseStream())
+            {
+                MemoryStream data = new MemoryStream();
+                stream.CopyTo(data);
+                return new Bitmap(data);
+            }
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// The footer under the last item: shows the page and steps to the previous or next one.
+/// </summary>
+public sealed class NavigationFooter : PreviewControlBase
+{
+    public delegate void PageChangedHandler(object sender, int page);
+
+    private event PageChangedHandler PageChanged;
+    private Button previousButton = new Button();
+    private Button nextButton = new Button();
+    private Label pageLabel = new Label();
+    private int page = 1;
+
+    public NavigationFooter()
+    {
+        this.BackColor = Color.Black;
+        this.Height = 30;
+        previousButton.Text = "<";
+        previousButton.Dock = DockStyle.Left;
+        previousButton.Width = 40;
+        previousButton.Click += new EventHandler(PreviousClicked);
+        nextButton.Text = ">";
+        nextButton.Dock = DockStyle.Right;
+        nextButton.Width = 40;
+        nextButton.Click += new EventHandler(NextClicked);
+        pageLabel.Dock = DockStyle.Fill;
+        pageLabel.ForeColor = Color.White;
+        pageLabel.TextAlign = ContentAlignment.MiddleCenter;
+        this.Controls.Add(pageLabel);
+        this.Controls.Add(previousButton);
+        this.Controls.Add(nextButton);
+    }
+
+    public void AddPageChangedHandler(PageChangedHandler handler)
+    {
+        PageChanged += handler;
+    }
+
+    public void SetPage(int page)
+    {
+        this.page = page;
+        pageLabel.Text = page.ToString();
+        previousButton.Enabled = page > 1;
+    }
+
+    public override void LoadContent()
+    {
+    }
+
+    private void PreviousClicked(object sender, EventArgs e)
+    {
+        if (page > 1 && PageChanged != null)
+        {
+            PageChanged(this, page - 1);
+        }
+    }
+
+    private void NextClicked(object sender, EventArgs e)
+    {
+        if (PageChanged != null)
+        {
+            PageChanged(this, page + 1);
+        }
+    }
+}

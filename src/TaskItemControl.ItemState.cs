@@ -1,0 +1,13 @@
+public sealed partial class TaskItemControl
+{
+    public enum ItemState
+    {
+        Idle,
+        Waiting,
+        Preparing,
+        Downloading,
+        Completed,
+        Connected,
+        Disconnected
+    }
+}
