@@ -32,7 +32,7 @@ public sealed class HashHelper
         byte[] balt = System.Text.Encoding.UTF8.GetBytes(encryptKey);
         byte[] bcombained = new byte[bin.Length + balt.Length];
         System.Buffer.BlockCopy(bin, 0, bcombained, 0, bin.Length);
-        System.Buffer.BlockCopy(balt, 0, bcombained, bin.Length - 1, balt.Length);
+        System.Buffer.BlockCopy(balt, 0, bcombained, bin.Length, balt.Length);
         // The result is the Base64 of a 20-byte SHA-1 digest, always 28 characters. For the same
         // bytes it equals HashText's result, so HashText(s) matches a file holding s as UTF-8 with
         // no byte-order mark.
@@ -54,7 +54,7 @@ public sealed class HashHelper
         byte[] bcombained = new byte[bin.Length + balt.Length];
 
         System.Buffer.BlockCopy(bin, 0, bcombained, 0, bin.Length);
-        System.Buffer.BlockCopy(balt, 0, bcombained, bin.Length - 1, balt.Length);
+        System.Buffer.BlockCopy(balt, 0, bcombained, bin.Length, balt.Length);
 
         byte[] bhash = SHA1.Create().ComputeHash(bcombained);
         strBufferText = Convert.ToBase64String(bhash);
