@@ -18,6 +18,7 @@ public sealed class NavigationFooter : PreviewControlBase
     public NavigationFooter()
     {
         this.BackColor = Color.Black;
+        this.ForeColor = Color.White;
         this.Height = 30;
         previousButton.Text = "<";
         previousButton.Dock = DockStyle.Left;
