@@ -22,7 +22,10 @@ public static class FileImageLoader
             {
                 MemoryStream data = new MemoryStream();
                 stream.CopyTo(data);
-                return new Bitmap(data);
+                // Mono makes a Bitmap of bytes that are no image and fails only on use: Width
+                // throws then, so such bytes give null as well.
+                Bitmap image = new Bitmap(data);
+                return image.Width > 0 ? image : null;
             }
         }
         catch (Exception)
