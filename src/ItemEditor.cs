@@ -30,7 +30,8 @@ public sealed class ItemEditor
             item.Website = source.name;
         }
         this.context = SynchronizationContext.Current;
-        this.Row = new TaskItemControl(item, this, TaskItemControl.ItemState.Idle);
+        // A new row waits for a download slot: MainForm starts Waiting rows when one is free.
+        this.Row = new TaskItemControl(item, this, TaskItemControl.ItemState.Waiting);
     }
 
     public string LogText
@@ -44,7 +45,8 @@ public sealed class ItemEditor
     }
 
     /// <summary>
-    /// Starts the download unless it runs, is paused by the user or is done.
+    /// Starts the download unless it runs, is paused by the user or is done. Preparing is posted,
+    /// so it follows the state that the row's own click handler sets after this call.
     /// </summary>
     public void Start()
     {
@@ -52,7 +54,7 @@ public sealed class ItemEditor
         {
             return;
         }
-        SetState(TaskItemControl.ItemState.Preparing);
+        Post(delegate { SetState(TaskItemControl.ItemState.Preparing); });
         stopping = false;
         worker = new Thread(Download);
         worker.IsBackground = true;
@@ -60,12 +62,14 @@ public sealed class ItemEditor
     }
 
     /// <summary>
-    /// Pauses a running download, keeping what has arrived; otherwise does nothing.
+    /// Pauses a running download, keeping what has arrived. One that does not run is started, as
+    /// MainForm starts rows through the row's PauseClicked (Start passes over paused or done ones).
     /// </summary>
     public void Pause()
     {
         if (worker == null || !worker.IsAlive)
         {
+            Start();
             return;
         }
         paused = true;
@@ -155,6 +159,10 @@ public sealed class ItemEditor
                         long received = done;
                         Post(delegate
                         {
+                            if (stopping)
+                            {
+                                return;
+                            }
                             SetState(TaskItemControl.ItemState.Downloading);
                             Row.StatusLabel.Text = received + " / " + total;
                             Row.DownloadProgress.Value = total > 0 ? (int)(100 * received / total) : 0;

@@ -7,7 +7,8 @@ public sealed partial class TaskItemControl
         Preparing,
         Downloading,
         Completed,
-        Connected,
+        // ShowCompleted and RemoveClicked name the finished state Connected; MainForm names it Completed.
+        Connected = Completed,
         Disconnected
     }
 }
