@@ -20,7 +20,7 @@ public sealed class VideoItem
     public String VideoPageURL;
 
     [System.Xml.Serialization.XmlIgnoreAttribute]          //to exclude this variable from serializing
-    public String DetailText;
+    public String DetailText = String.Empty;
 
     [System.Xml.Serialization.XmlIgnoreAttribute]
     public String Subtitle;

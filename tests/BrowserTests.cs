@@ -368,7 +368,7 @@ public class BrowserTests
         {
             ShowItems(1);
             PreviewPanel panel = Ui.Get<PreviewPanel>(B, "FToolPanel");
-            string skin = AppSettings.GetInstance().ProductPath + "-955873906" + AppSettings.GetInstance().GetValue("-955873826") + "-955873891-955872519";
+            string skin = AppSettings.GetInstance().ProductPath + "-955873906" + "-955873885" + "-955873891-955872519";
             foreach (string line in File.ReadAllLines(skin))
             {
                 string[] p = line.Split(';');

@@ -42,12 +42,12 @@ public class DownloadTests
     }
 
     [Fact]
-    public void EditTellsWhenItemHasNoLinkOrIsBarred()
+    public void EditTellsWhenDetailsGiveNoLinkOrItemIsBarred()
     {
         Ui.Run(delegate
         {
             NewList();
-            VideoItem none = Item("dl-none", "no marker\n");
+            VideoItem none = Item("dl-none", "-955874322 no quote\n");
             VideoItem barred = Item("dl-barred", Marker("http://127.0.0.1:9/x"));
             barred.AddAttribute("-955868378", "-955871779");
             try
@@ -62,7 +62,7 @@ public class DownloadTests
                 told = Ui.AnswerMessage(DialogResult.OK);
                 Press("FEditButton");
                 Assert.Equal("-955868367", told.Text);
-                Assert.Null(barred.DetailText);
+                Assert.Equal(string.Empty, barred.DetailText);
                 Assert.Empty(Rows());
             }
             finally { Clean(); }
@@ -201,7 +201,7 @@ public class DownloadTests
                 Show(series, item);
                 Ui.When("ItemPickerForm", f => Ui.Call(f, "CancelClicked", f, EventArgs.Empty));
                 Press("FEditButton");
-                Assert.Null(item.DetailText);
+                Assert.Equal(string.Empty, item.DetailText);
                 Assert.Empty(Rows());
 
                 int offered = 0;
