@@ -1,4 +1,9 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 // Site sources, part 1: each through its registered instance, on pages written by the test.
@@ -9,12 +14,39 @@ public class SourcesPart1Tests
 {
     private static readonly string Dir = new Uri(TestServer.Folder).AbsoluteUri;
 
+    // The site's fixed store-info address is reached through a proxy on this machine that answers
+    // every request with the section "S1", so no request leaves the machine.
+    private static readonly WebProxy StoreInfo = StartStoreInfo();
+
+    private static WebProxy StartStoreInfo()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        new Thread(delegate ()
+        {
+            while (true)
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    StreamReader reader = new StreamReader(stream);
+                    while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\n\r\n<div id=\"sp\">S1</div>");
+                    stream.Write(reply, 0, reply.Length);
+                }
+            }
+        }) { IsBackground = true }.Start();
+        return new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+    }
+
     private static void With<T>(Action<T> body) where T : SourceBase
     {
         Ui.Run(delegate
         {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = StoreInfo;
             try { body((T)SourceBase.GetSources().Find(s => s is T)); }
-            finally { SourceBase.ClearSources(); }
+            finally { SourceBase.ClearSources(); WebRequest.DefaultWebProxy = proxy; }
         });
     }
 
@@ -42,11 +74,9 @@ public class SourcesPart1Tests
             Assert.Equal(3, v.Thumbnails.Count);
             Assert.Equal("19,99-955871852|/p?id=42", Attr(v, -955872062, -955872069));
 
-            // The store-info page is a fixed address of the site (unreachable here: its section is empty).
             s.category = s.statusOptions[1];
             s.LoadDetails(v);
-            Assert.StartsWith("http://www.billiger.de/preisvergleich/description/id/42.html?page=view&f=produktkategorie&s=", v.DetailText);
-            Assert.EndsWith("&o=-955864161", v.DetailText);
+            Assert.Equal("http://www.billiger.de/preisvergleich/description/id/42.html?page=view&f=produktkategorie&s=S1&o=-955864161", v.DetailText);
             Assert.Equal("-955864144", s.GetSearchUrl("x"));
         });
     }
@@ -144,8 +174,7 @@ public class SourcesPart1Tests
 
             s.category = s.statusOptions[2];
             s.LoadDetails(v);
-            Assert.StartsWith("http://www.billiger.de/preisvergleich/description/id/42.html?", v.DetailText);
-            Assert.EndsWith("&o=-955865021", v.DetailText);
+            Assert.Equal("http://www.billiger.de/preisvergleich/description/id/42.html?page=view&f=produktkategorie&s=S1&o=-955865021", v.DetailText);
             Assert.Equal("-955864986", s.GetSearchUrl("x"));
         });
     }
