@@ -22,6 +22,7 @@ public static class Program
         }
         if (!LicenseManager.GetInstance().ValidateLicense())
         {
+            Console.Error.WriteLine("No valid licence for this device.");
             DialogHelper.Show("SYTANO", "No valid licence for this device.", DialogHelper.MessageKind.Notice);
             return;
         }
