@@ -16,6 +16,7 @@ public class FavoriteTests
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
             ImageBrowserForm browser = ImageBrowserForm.GetInstance();
             browser.Favorites = null;
+            browser.Show();
             DownloadTests.NewList();
             SeriesScraper series = DownloadTests.Source<SeriesScraper>();
             AlternateSource alt = DownloadTests.Source<AlternateSource>();
@@ -83,6 +84,8 @@ public class FavoriteTests
                 browser.Favorites.Save();
                 VideoItem kept = new FavoriteXml("fav-list").Load().Previews.Single();
                 Assert.Equal(new[] { "fav-c", alt.name, c.VideoPageURL }, new[] { kept.Title, kept.Website, kept.VideoPageURL });
+                DownloadTests.Show(alt, c);
+                Assert.True(Ui.Get<Control>(browser, "FFooter").Visible);
             }
             finally
             {
