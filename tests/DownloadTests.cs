@@ -204,16 +204,9 @@ public class DownloadTests
                 Assert.Equal(string.Empty, item.DetailText);
                 Assert.Empty(Rows());
 
-                int offered = 0;
-                Ui.When("ItemPickerForm", delegate (Form f)
-                {
-                    ComboBox options = Ui.Get<ComboBox>(f, "optionList");
-                    offered = options.Items.Count;
-                    options.SelectedIndex = 1;
-                    Ui.Call(f, "OkClicked", f, EventArgs.Empty);
-                });
+                int[] offered = PickSecondStatus();
                 Press("FEditButton");
-                Assert.Equal(2, offered);
+                Assert.Equal(2, offered[0]);
                 Assert.Same(series.statusOptions[1], series.category);
                 Assert.Equal(link, item.DetailText);
                 Assert.Same(item, Rows().Single().GetController().Item);
@@ -298,6 +291,22 @@ public class DownloadTests
     internal static void Select(ImageBrowserForm browser, VideoItem item)
     {
         browser.ThumbnailPanel.Controls.OfType<PreviewControlBase>().First(t => t.GetItem() == item).LoadContent();
+    }
+
+    /// <summary>
+    /// Answers the next status picker with its second option; [0] is how many it offered.
+    /// </summary>
+    internal static int[] PickSecondStatus()
+    {
+        int[] offered = new int[1];
+        Ui.When("ItemPickerForm", delegate (Form picker)
+        {
+            ComboBox options = Ui.Get<ComboBox>(picker, "optionList");
+            offered[0] = options.Items.Count;
+            options.SelectedIndex = 1;
+            Ui.Call(picker, "OkClicked", picker, EventArgs.Empty);
+        });
+        return offered;
     }
 
     internal static void Press(string button)

@@ -57,17 +57,10 @@ public class FavoriteTests
                 Assert.True(Ui.Get<ImageButton>(browser, "FDeleteFavoriteButton").GetDrawEnabled());
                 Assert.False(Ui.Get<ImageButton>(browser, "FAddFavoriteButton").GetDrawEnabled());
 
-                int offered = 0;
-                Ui.When("ItemPickerForm", delegate (Form picker)
-                {
-                    ComboBox options = Ui.Get<ComboBox>(picker, "optionList");
-                    offered = options.Items.Count;
-                    options.SelectedIndex = 1;
-                    Ui.Call(picker, "OkClicked", picker, EventArgs.Empty);
-                });
+                int[] offered = DownloadTests.PickSecondStatus();
                 DownloadTests.Select(browser, a);
                 DownloadTests.Press("FEditButton");
-                Assert.Equal(2, offered);
+                Assert.Equal(2, offered[0]);
                 Assert.Equal(root + "fav-a.bin", a.DetailText);
                 DownloadTests.Select(browser, c);
                 DownloadTests.Press("FEditButton");
