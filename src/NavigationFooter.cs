@@ -10,8 +10,8 @@ public sealed class NavigationFooter : PreviewControlBase
     public delegate void PageChangedHandler(object sender, int page);
 
     private event PageChangedHandler PageChanged;
-    private Button previousButton = new Button();
-    private Button nextButton = new Button();
+    private Button previousButton = new FooterButton();
+    private Button nextButton = new FooterButton();
     private Label pageLabel = new Label();
     private int page = 1;
 
@@ -57,6 +57,26 @@ public sealed class NavigationFooter : PreviewControlBase
         if (page > 1 && PageChanged != null)
         {
             PageChanged(this, page - 1);
+        }
+    }
+
+    /// <summary>
+    /// A button that lets the arrow keys through to the browser's key handler (the form's
+    /// KeyPreview) instead of taking them as dialog keys, and takes the focus again after its click,
+    /// since the page it shows clears the browser's panel and the focus with it.
+    /// </summary>
+    private sealed class FooterButton : Button
+    {
+        protected override bool IsInputKey(Keys keyData)
+        {
+            Keys key = keyData & Keys.KeyCode;
+            return key == Keys.Left || key == Keys.Right || key == Keys.Up || key == Keys.Down || base.IsInputKey(keyData);
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            Focus();
         }
     }
 

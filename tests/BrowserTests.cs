@@ -84,6 +84,24 @@ public class BrowserTests
         Ui.Call(B, "ImageBrowserForm_KeyDown", B, new KeyEventArgs(key));
     }
 
+    // Sends a key down as the message loop does: to the focused control, through its dialog-key
+    // processing, then its window procedure. With nothing focused the key goes nowhere.
+    private static void KeyToFocus(Keys key)
+    {
+        Control target = new[] { (Control)B }.Concat(B.Controls.Cast<Control>().SelectMany(All)).FirstOrDefault(c => c.Focused);
+        if (target == null) return;
+        Message message = Message.Create(target.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+        if (target.PreProcessControlMessage(ref message) != PreProcessControlState.MessageProcessed)
+        {
+            Ui.Call(target, "WndProc", message);
+        }
+    }
+
+    private static IEnumerable<Control> All(Control control)
+    {
+        return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All));
+    }
+
     [Fact]
     public void AlbumShowsInTilesAndInListRowsWithFooterUnderLastItem()
     {
@@ -278,6 +296,9 @@ public class BrowserTests
                 shows(1);
                 Ui.Click(Ui.Get<Button>(Footer, "nextButton"));
                 shows(2);
+                // The arrow keys still reach the browser after a click on the footer.
+                KeyToFocus(Keys.Down);
+                Assert.Same(Cells<PreviewControlBase>()[0], B.SelectedThumbnail);
                 swipe(-150);
                 shows(3);
                 swipe(-90);
