@@ -115,7 +115,7 @@ public sealed partial class MainForm3 : Form
         if (dr == DialogResult.OK)
         {
             String fileLocation = saveFileDialog.FileName;
-            String[] fileLocationParts = fileLocation.Split(new char[] { '\\' });
+            String[] fileLocationParts = fileLocation.Split(new char[] { '\\', '/' });
             // Strips the file name but keeps the trailing backslash: "\Storage\Logs\SYTANO.exe"
             // becomes "\Storage\Logs\".
             String tempFileLocation = saveFileDialog.FileName.Replace(fileLocationParts[fileLocationParts.Length - 1], String.Empty);

@@ -69,6 +69,7 @@ public class SettingsTests
             bool hadScales = Directory.Exists(scales);
             string scale = Path.Combine(scales, "scaleT");
             Directory.CreateDirectory(scale);
+            string logs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sytano-logs-" + Guid.NewGuid().ToString("N"))).FullName + "/";
             try
             {
                 ImageBrowserForm browser = ImageBrowserForm.GetInstance();
@@ -85,6 +86,15 @@ public class SettingsTests
                 F<ComboBox>(options, "cbFormat").SelectedItem = source;
                 Press(options, "cbGrouping");
                 Assert.True(source.disabled);
+                // The log folder is chosen in the save dialog, as a path with '/' here.
+                Ui.When("DialogForm", delegate (Form dialog)
+                {
+                    SaveFileDialog save = F<SaveFileDialog>(options, "saveFileDialog");
+                    F<ComboBox>(save, "fileNameComboBox").Text = logs + "SYTANO.exe";
+                    Ui.Click(F<Button>(save, "openSaveButton"));
+                });
+                Press(options, "btBrowse");
+                Assert.Equal(logs, F<TextBox>(options, "tbFileLocation").Text);
 
                 F<MenuItem>(options, "menuItem3").PerformClick();
                 Assert.False(options.Visible);
@@ -96,6 +106,8 @@ public class SettingsTests
                 Assert.Equal("2", F<Label>(options, "lbSnap").Text);
                 Assert.True(F<CheckBox>(options, "cbSerialLogging").Checked);
                 Assert.Equal("scaleT", F<ComboBox>(options, "cbScales").SelectedItem);
+                Assert.Equal(logs, F<TextBox>(options, "tbFileLocation").Text);
+                Assert.Equal(logs, AppSettings.GetInstance().DataFolder);
                 // Written as name + "Selected"; GetSources reads name + StringTable.Get(-955871799),
                 // which only the real string table makes equal.
                 Assert.Equal("1", AppSettings.GetInstance().GetValue(source + "Selected"));
@@ -103,6 +115,7 @@ public class SettingsTests
             finally
             {
                 Directory.Delete(hadScales ? scale : scales, true);
+                Directory.Delete(logs, true);
             }
         });
     }
