@@ -54,7 +54,11 @@ public sealed class ItemEditor
         {
             return;
         }
-        Post(delegate { SetState(TaskItemControl.ItemState.Preparing); });
+        Post(delegate
+        {
+            SetState(TaskItemControl.ItemState.Preparing);
+            Row.PauseButton.Visible = true;
+        });
         stopping = false;
         worker = new Thread(Download);
         worker.IsBackground = true;
@@ -64,6 +68,8 @@ public sealed class ItemEditor
     /// <summary>
     /// Pauses a running download, keeping what has arrived. One that does not run is started, as
     /// MainForm starts rows through the row's PauseClicked (Start passes over paused or done ones).
+    /// A paused row is Idle, posted after the Waiting that PauseClicked sets: it takes no download
+    /// slot, and the list's timer passes over it to the rows that wait.
     /// </summary>
     public void Pause()
     {
@@ -75,6 +81,7 @@ public sealed class ItemEditor
         paused = true;
         Stop();
         Row.ResumeButton.Visible = true;
+        Post(delegate { SetState(TaskItemControl.ItemState.Idle); });
         Write("paused");
     }
 
@@ -189,6 +196,7 @@ public sealed class ItemEditor
             Post(delegate
             {
                 Row.StatusLabel.Text = error.Message;
+                Row.PauseButton.Visible = false;
                 Row.ResumeButton.Visible = true;
                 SetState(TaskItemControl.ItemState.Idle);
             });

@@ -166,7 +166,11 @@ public sealed class MainForm : Form
               ItemEditor editor = new ItemEditor(album, video);
               editor.File = downloadXml.Files[i];
               editor.SetState(TaskItemControl.ItemState.Waiting);
-          this.AddPreview(editor.Row);
+              // A row that AddPreview starts shows Preparing only once that is posted; it is set
+              // here at once, so the next restored row counts its slot.
+              bool slotFree = this.CountActive() < this.downloadLimit;
+              this.AddPreview(editor.Row);
+              if (slotFree) editor.SetState(TaskItemControl.ItemState.Preparing);
           }
       }
     }

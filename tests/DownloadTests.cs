@@ -76,24 +76,39 @@ public class DownloadTests
         {
             NewList();
             byte[] body = Bytes(200000);
-            ManualResetEvent go = new ManualResetEvent(false);
+            ManualResetEvent go = new ManualResetEvent(false), hold = new ManualResetEvent(false);
             VideoItem item = Item("dl-pause", Marker(SlowServe(body, go, 2000) + "dl-pause.bin"));
+            // With the shipped limit of 2, a second running row takes the other slot and a third waits.
+            VideoItem busy = Item("dl-busy", Marker(SlowServe(body, hold, 0) + "dl-busy.bin"));
+            VideoItem waiting = Item("dl-wait", Marker(TestServer.Serve("dl-wait.bin", body)));
             string file = Data + "dl-pause.bin", log = Data + "-955872759";
             try
             {
-                Show(Source<AlternateSource>(), item);
+                ImageBrowserForm browser = Show(Source<AlternateSource>(), item, busy, waiting);
                 Press("FEditButton");
                 TaskItemControl row = Rows().Single();
                 ItemEditor editor = row.GetController();
                 Ui.WaitFor(() => row.State == State.Downloading);
+                Select(browser, busy);
+                Press("FEditButton");
+                Select(browser, waiting);
+                Press("FEditButton");
+                TaskItemControl waitingRow = Rows()[2];
+                Pump(1500);
+                Assert.Equal(State.Waiting, waitingRow.State);
+                // A click on the row shows its buttons: a running download can be paused.
+                Ui.Click(row);
+                Assert.True(row.PauseButton.Visible);
                 ThreadPool.QueueUserWorkItem(delegate { Thread.Sleep(300); go.Set(); });
                 Ui.Click(row.PauseButton);
                 Assert.True(row.ResumeButton.Visible);
                 Assert.False(row.PauseButton.Visible);
                 long part = new FileInfo(file).Length;
                 Assert.InRange(part, 1, body.Length - 1);
+                // The paused row takes no slot: the waiting row starts within a tick.
+                Ui.WaitFor(() => waitingRow.State == State.Completed, 3000);
                 Pump(1500);
-                Assert.Equal(State.Waiting, row.State);
+                Assert.Equal(State.Idle, row.State);
                 Assert.Equal(part, new FileInfo(file).Length);
 
                 try { Ui.Click(row.OpenLogButton); }
@@ -105,17 +120,17 @@ public class DownloadTests
                 Ui.MessageAnswer asked = Ui.AnswerMessage(DialogResult.Cancel);
                 Ui.Click(Ui.Get<Control>(row, "pictureBoxStop"));
                 Assert.True(asked.Shown);
-                Assert.Single(Rows());
+                Assert.Contains(row, Rows());
 
                 Ui.Click(row.ResumeButton);
                 Assert.True(row.PauseButton.Visible);
                 Ui.WaitFor(() => row.State == State.Completed);
                 Assert.Equal(body, File.ReadAllBytes(file));
                 Ui.Click(Ui.Get<Control>(row, "pictureBoxStop"));
-                Assert.Empty(Rows());
+                Assert.DoesNotContain(row, Rows());
                 Assert.DoesNotContain("removed", editor.LogText);
             }
-            finally { go.Set(); Clean("dl-pause.bin", "-955872759"); }
+            finally { go.Set(); hold.Set(); Clean("dl-pause.bin", "dl-busy.bin", "dl-wait.bin", "-955872759"); }
         });
     }
 
@@ -126,7 +141,8 @@ public class DownloadTests
         {
             MainForm list = NewList();
             string root = TestServer.Serve("", "");
-            VideoItem[] items = { Item("dl-r1", Marker(root + "dl-r1.bin")), Item("dl-r2", Marker(root + "dl-r2.bin")), Item("dl-r3", Marker(root + "dl-r3.bin")) };
+            VideoItem[] items = Enumerable.Range(1, 4).Select(i => Item("dl-r" + i, Marker(root + "dl-r" + i + ".bin"))).ToArray();
+            ManualResetEvent go = new ManualResetEvent(false);
             try
             {
                 ImageBrowserForm browser = Show(Source<AlternateSource>(), items);
@@ -136,34 +152,39 @@ public class DownloadTests
                     Press("FEditButton");
                 }
                 Ui.WaitFor(() => Rows().All(r => r.GetController().LogText.Contains("error")));
-                ItemEditor third = Rows()[2].GetController();
+                ItemEditor fourth = Rows()[3].GetController();
                 Ui.MessageAnswer asked = Ui.AnswerMessage(DialogResult.OK);
-                Ui.Click(Ui.Get<Control>(third.Row, "pictureBoxStop"));
+                Ui.Click(Ui.Get<Control>(fourth.Row, "pictureBoxStop"));
                 Assert.True(asked.Shown);
-                Assert.Equal(2, Rows().Count);
-                Assert.EndsWith(" removed", third.LogText.Trim());
+                Assert.Equal(3, Rows().Count);
+                Assert.EndsWith(" removed", fourth.LogText.Trim());
                 Ui.Call(list, "MenuCloseClicked", list, EventArgs.Empty);
                 Assert.True(File.Exists(Data + "Downloads.xml"));
 
                 NewList();
-                byte[][] bodies = { Bytes(5000), Bytes(7000) };
+                byte[][] bodies = { Bytes(5000), Bytes(7000), Bytes(6000) };
                 for (int i = 0; i < 2; i++)
                 {
-                    Item("dl-r" + (i + 1), Marker(TestServer.Serve("dl-new" + i + ".bin", bodies[i])));
+                    Item("dl-r" + (i + 1), Marker(SlowServe(bodies[i], go, 0) + "x"));
                 }
+                Item("dl-r3", Marker(TestServer.Serve("dl-new.bin", bodies[2])));
                 Ui.MessageAnswer offer = Ui.AnswerMessage(DialogResult.Yes);
                 Press("FFavoritesButton");
                 Assert.True(offer.Shown);
                 List<TaskItemControl> rows = Rows();
-                Assert.Equal(new[] { "dl-r1", "dl-r2" }, rows.Select(r => r.GetController().Item.Title));
+                Assert.Equal(new[] { "dl-r1", "dl-r2", "dl-r3" }, rows.Select(r => r.GetController().Item.Title));
+                // With the shipped limit of 2, the third restored row waits while two run.
+                Pump(1500);
+                Assert.Equal(State.Waiting, rows[2].State);
+                go.Set();
                 Ui.WaitFor(() => rows.All(r => r.State == State.Completed));
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < 3; i++)
                 {
                     Assert.Equal(Data + "dl-r" + (i + 1) + ".bin", rows[i].GetController().File);
                     Assert.Equal(bodies[i], File.ReadAllBytes(rows[i].GetController().File));
                 }
             }
-            finally { Clean("dl-r1.bin", "dl-r2.bin"); }
+            finally { go.Set(); Clean("dl-r1.bin", "dl-r2.bin", "dl-r3.bin"); }
         });
     }
 
