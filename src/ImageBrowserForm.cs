@@ -235,6 +235,7 @@ public sealed class ImageBrowserForm : Form
         {
             this.FFooter.Visible = false;
         }
+        this.ThumbnailPanel.Focus();
         this.FScrollBar.SetActive(this.UseSmoothScroll && totalHeight > this.ThumbnailPanel.Height);
         this.FScrollBar.SetScrollRange(totalHeight - this.ThumbnailPanel.Height);
         this.SelectedThumbnail = null;

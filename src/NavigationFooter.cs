@@ -63,7 +63,7 @@ public sealed class NavigationFooter : PreviewControlBase
     /// <summary>
     /// A button that lets the arrow keys through to the browser's key handler (the form's
     /// KeyPreview) instead of taking them as dialog keys, and takes the focus again after its click,
-    /// since the page it shows clears the browser's panel and the focus with it.
+    /// since the splash or the message that the click brings up takes it.
     /// </summary>
     private sealed class FooterButton : Button
     {

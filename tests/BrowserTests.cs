@@ -293,20 +293,27 @@ public class BrowserTests
                     Ui.Call(B.ThumbnailPanel, "OnMouseDown", At(120, 50));
                     Ui.Call(B.ThumbnailPanel, "OnMouseUp", At(120 + dx, 60));
                 };
+                // The arrow keys still reach the browser after each page change.
+                Action keys = delegate
+                {
+                    KeyToFocus(Keys.Down);
+                    Assert.Same(Cells<PreviewControlBase>()[0], B.SelectedThumbnail);
+                };
                 shows(1);
                 Ui.Click(Ui.Get<Button>(Footer, "nextButton"));
                 shows(2);
-                // The arrow keys still reach the browser after a click on the footer.
-                KeyToFocus(Keys.Down);
-                Assert.Same(Cells<PreviewControlBase>()[0], B.SelectedThumbnail);
+                keys();
                 swipe(-150);
                 shows(3);
+                keys();
                 swipe(-90);
                 shows(3);
                 swipe(150);
                 shows(2);
+                keys();
                 Ui.Click(Ui.Get<Button>(Footer, "previousButton"));
                 shows(1);
+                keys();
                 swipe(150);
                 Ui.Click(Ui.Get<Button>(Footer, "previousButton"));
                 shows(1);
