@@ -126,7 +126,7 @@ public sealed class CatalogForm : Form
         {
             nameSplit = campagneItem.Value.Split(' ');
             var campagneName = nameSplit[0];
-            if (namesCampagnes.IndexOf(campagneName) == -1)
+            if ((" | " + namesCampagnes).IndexOf(" | " + campagneName + " | ") == -1)
             {
                 namesCampagnes += campagneName + " | ";
             }
@@ -223,6 +223,11 @@ public sealed class CatalogForm : Form
         lblUser.Visible = !this.radioOnTheSpot.Checked;
         txtboxEditing.Visible = !this.radioOnTheSpot.Checked;
                 
+        // An empty catalogue list leaves SelectedCatalog null, with no lists to bind.
+        if (SelectedCatalog == null)
+        {
+            return;
+        }
         if (this.radioOnTheSpot.Checked)
         {
             ItemList.DataSource = SelectedCatalog.categories;
@@ -263,6 +268,10 @@ public sealed class CatalogForm : Form
 
     private void btnOK_Click(object sender, EventArgs e)
     {
+        if (SelectedCatalog == null)
+        {
+            return;
+        }
         inputPanel1.Enabled = false;
         string siteCode = string.Empty;
         string siteSuppCode = string.Empty;

@@ -11,6 +11,7 @@ public sealed class ImageButton : PaintableControl
     private uint _scale;
     private bool _mouseIsDown = false;
     private bool _mouseIsInBounds = false;
+    private Control _hookedParent;
 
     
     ImageHolder normalAppearance = new ImageHolder();
@@ -117,6 +118,14 @@ public sealed class ImageButton : PaintableControl
 
     private void BRButtonOnParentChanged_Release(object sender, EventArgs e)
     {
+        // The previous parent's mouse events are let go first.
+        if (this._hookedParent != null)
+        {
+            this._hookedParent.MouseDown -= new MouseEventHandler(ButtonMouseDown);
+            this._hookedParent.MouseUp -= new MouseEventHandler(ButtonMouseUp);
+            this._hookedParent.MouseMove -= new MouseEventHandler(ButtonMouseMove);
+        }
+        this._hookedParent = this.Parent;
         // A null parent means the button was removed, so there is nothing to hook.
         if (this.Parent == null) return;
         // Hook up the parent's mouse events
@@ -147,13 +156,16 @@ public sealed class ImageButton : PaintableControl
     /// <param name="e">Mouse event arguments</param>
     private void ButtonMouseUp(object sender, MouseEventArgs e)
     {
-        // A click fires only when a press that started inside is released inside the bounds.
-        if (!this.GetDrawEnabled() || !this.Enabled || !this._mouseIsDown || !ContainsPoint(e.X, e.Y))
+        // A click fires only when a press that started inside is released inside the bounds. Any
+        // release ends the press, inside or not.
+        if (!this.GetDrawEnabled() || !this.Enabled || !this._mouseIsDown)
             return;
 
         this._mouseIsDown = false;
         this._mouseIsInBounds = false;
         this.Refresh();
+        if (!ContainsPoint(e.X, e.Y))
+            return;
 
         // Signal the event
         base.OnClick(null);
@@ -214,7 +226,10 @@ public sealed class ImageButton : PaintableControl
             // 16 pixels in from the left edge.
             float strX = this.Bounds.X + (this.Bounds.Width  / 2 - strSize.Width / 2);
             float strY = this.Bounds.Y + (this.Bounds.Height / 2 - strSize.Height / 2);
-            g.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), strX, strY);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+            {
+                g.DrawString(this.Text, this.Font, brush, strX, strY);
+            }
         }
     }
     #endregion

@@ -118,7 +118,7 @@ public sealed partial class MainForm3 : Form
             String[] fileLocationParts = fileLocation.Split(new char[] { '\\', '/' });
             // Strips the file name but keeps the trailing backslash: "\Storage\Logs\SYTANO.exe"
             // becomes "\Storage\Logs\".
-            String tempFileLocation = saveFileDialog.FileName.Replace(fileLocationParts[fileLocationParts.Length - 1], String.Empty);
+            String tempFileLocation = fileLocation.Substring(0, fileLocation.Length - fileLocationParts[fileLocationParts.Length - 1].Length);
             tbFileLocation.Text = tempFileLocation;
             AppSettings.GetInstance().SetValue("LogFileLocation", tempFileLocation);
         }

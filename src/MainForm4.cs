@@ -291,9 +291,8 @@ public sealed class MainForm4 : Form
         }
         lblPerformer.Text = nameArtist;
 
-        // A missing rating is replaced by a default string. Any parse failure is swallowed, and
-        // the control keeps the rating it showed last. decimal.Parse follows the device's current
-        // culture.
+        // A missing rating is replaced by a default string. A rating that fails to parse shows as
+        // none. decimal.Parse follows the device's current culture.
         try
         {
             string ratingStr = item.GetAttributeValue(StringTable.Get(-955872069));
@@ -306,6 +305,7 @@ public sealed class MainForm4 : Form
         }
         catch
         {
+            rtngMain.SetRating(0);
         }
 
         lblSongs.Focus();

@@ -29,9 +29,11 @@ public sealed class SelectableLabel : PaintableControl {
         if (selected) {
             pen = new Pen(this.ForeColor);
             graphics.DrawRectangle(pen, bounds);
+            pen.Dispose();
         }
         bounds.Inflate(-4, -2);
         brush = new SolidBrush(this.ForeColor);
         graphics.DrawString(this.Text, this.Font, brush, bounds);
+        brush.Dispose();
     }
 }

@@ -47,6 +47,9 @@ public sealed class SplashForm : Form
 
         instance.animationTimer.Enabled = true;
         instance.ShowDialog();
+        // Once closed, the splash's timer ends and the form is let go.
+        instance.animationTimer.Dispose();
+        instance.Dispose();
         return instance.finished;
     }
 
@@ -60,7 +63,9 @@ public sealed class SplashForm : Form
     
     private void OnCloseClick(object sender, EventArgs e)
     {
-        // oa() is called before Close so the request sees it before ShowSplash returns false.
+        // oa() is called before Close so the request sees it before ShowSplash returns false. The
+        // timer stops first, so no later tick can take the cancelled work for finished.
+        animationTimer.Enabled = false;
         request.oa();
         this.Close();
         GC.Collect();
@@ -80,7 +85,9 @@ public sealed class SplashForm : Form
             // load is skipped and the previous image stays.
             Stream stream = assembly.GetManifestResourceStream(StringTable.nl(-955853025) + frameIndex + StringTable.nl(-955861694));
             Bitmap frame = new Bitmap(stream);
+            Image previous = animationBox.Image;
             animationBox.Image = frame;
+            if (previous != null) previous.Dispose();
             
         }
         catch 

@@ -413,6 +413,10 @@ public class BrowserTests
                 Ui.Call(panel, "OnMouseDown", At(c.X, c.Y));
                 Ui.Call(panel, "OnMouseUp", At(catalog.Left - 30, c.Y));
                 Assert.False(form.Visible);
+                // Then pressed beside it and let go on it: no click either.
+                Ui.Call(panel, "OnMouseDown", At(catalog.Left - 30, c.Y));
+                Ui.Call(panel, "OnMouseUp", At(c.X, c.Y));
+                Assert.False(form.Visible);
                 Ui.Call(panel, "OnMouseDown", At(c.X, c.Y));
                 Ui.Call(panel, "OnMouseUp", At(c.X, c.Y));
                 Assert.True(form.Visible);

@@ -117,4 +117,58 @@ public class CatalogTests
             Assert.Equal(new[] { "user" }, Titles());
         });
     }
+
+    [Fact]
+    public void CatalogWithEverySourceSwitchedOffTakesUserNameAndOkWithoutCrash()
+    {
+        Ui.Run(delegate
+        {
+            List<SourceBase> sources = SourceBase.GetSources();
+            sources.ForEach(s => s.disabled = true);
+            Ui.Set(typeof(CatalogForm), "_frmSelectOeuvre", null);
+            CatalogForm catalog = CatalogForm.GetInstance();
+            try
+            {
+                catalog.Show();
+                Assert.Empty(catalog.CatalogBox.Items);
+                Press(catalog, "radioChezl_User");
+                Ui.Get<TextBox>(catalog, "txtboxEditing").Text = "anne";
+                Assert.Null(Told(() => Press(catalog, "btnOK")));
+                Assert.True(catalog.Visible);
+            }
+            finally
+            {
+                sources.ForEach(s => s.disabled = false);
+                catalog.Hide();
+                Ui.Set(typeof(CatalogForm), "_frmSelectOeuvre", null);
+            }
+        });
+    }
+
+    // Work that is done at once; counts how often the splash asks after it.
+    private sealed class Polled : IActionRequest
+    {
+        public int Polls;
+        public void nz() { }
+        public void oa() { }
+        public bool agj() { Polls++; return false; }
+    }
+
+    [Fact]
+    public void SplashAsksNoMoreOnceItHasClosed()
+    {
+        Ui.Run(delegate
+        {
+            Polled request = new Polled();
+            Assert.True(SplashForm.ShowSplash("m", request));
+            int polls = request.Polls;
+            DateTime end = DateTime.Now.AddMilliseconds(600);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.Equal(polls, request.Polls);
+        });
+    }
 }

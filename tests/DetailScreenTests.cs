@@ -82,11 +82,11 @@ public class DetailScreenTests
             Assert.Equal("-955871897", Told(() => Ui.Click(F<Control>(form, "lblSongs")), DialogResult.No));
             Assert.Equal("http://127.0.0.1:9/alpha", Clipboard.GetText());
 
-            // No summary: the fixed text; a rating that does not parse keeps the last one.
+            // No summary: the fixed text; a rating that does not parse shows none.
             DoubleClick(tiles[1]);
             Assert.Equal("-955872037", F<Label>(form, "lblPerformer").Text);
             Assert.Equal("", F<Label>(form, "lblWeb").Text);
-            Assert.Equal(1m, Rating(form));
+            Assert.Equal(0m, Rating(form));
             F<MenuItem>(form, "mnuBack").PerformClick();
             Assert.False(form.Visible);
         }, full, bare);

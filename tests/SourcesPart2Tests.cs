@@ -324,16 +324,8 @@ public class SourcesPart2Tests
             With<ListingSource>("http://127.0.0.1:" + ((IPEndPoint)mute.LocalEndpoint).Port + "/-955871835", s =>
             {
                 ConfirmRequest request = new ConfirmRequest(s, "", 1, "", "");
-                // The click runs in a dispatched message (a paint), as a real click does: Mono fires
-                // timers inside its message fetch, so a click from a timer could let a splash tick
-                // see the aborted work as ended before the dialog loop notices the close.
-                Ui.When("SplashForm", f =>
-                {
-                    PaintEventHandler click = null;
-                    click = delegate { f.Paint -= click; Ui.Call(f, "OnCloseClick", f, EventArgs.Empty); };
-                    f.Paint += click;
-                    f.Invalidate();
-                });
+                // The click stops the splash's timer: no later tick takes the cancelled work for done.
+                Ui.When("SplashForm", f => Ui.Call(f, "OnCloseClick", f, EventArgs.Empty));
                 Assert.False(SplashForm.ShowSplash("m", request));
                 Ui.WaitFor(() => !request.agj());
             });
