@@ -117,7 +117,7 @@ public sealed class AltParser : SourceBase
                         {
                             strArray = strLine.Split('>');
                             string strEventTime = strArray[2].Trim();
-                                   strEventTime.Substring(1, strEventTime.Length - 2);
+                            strEventTime = strEventTime.Substring(1, strEventTime.Length - 2);
                             newBook.AddAttribute(StringTable.nl(-955872041), strEventTime);
                         }
 
@@ -125,7 +125,7 @@ public sealed class AltParser : SourceBase
                         {
                             strArray = strLine.Split('>');
                             string strSpeaker = strArray[2].Trim();
-                            strSpeaker.Substring(1, strSpeaker.Length - 2);
+                            strSpeaker = strSpeaker.Substring(1, strSpeaker.Length - 2);
                             newBook.AddAttribute(StringTable.nl(-955870895), strSpeaker);
                         }
                     }

@@ -91,7 +91,7 @@ public sealed class AlternateSource : SourceBase
                 // "", "x", "y", "some-name", and index 3 is "some-name".
                 string title = splittedLine[3].Replace(StringTable.Get(-955874380), StringTable.Get(-955874372));
 
-                items.Add(new VideoItem(title, pageUrl, thumbnailUrl));
+                items.Add(new VideoItem(title, thumbnailUrl, pageUrl));
             }
         }
     }

@@ -78,9 +78,9 @@ public sealed class ChannelPlaylistLoader : SourceBase
                     {
                         title += parts[i += 1].Replace("&amp;", "&").Replace("&quot;", "\'");
                     }
-                    if (parts[i].StartsWith("data-id=" + (char)34) && parts[i].EndsWith(((char)34).ToString()))
+                    if (parts[i].Trim() == "data-id=")
                     {
-                        imageId = parts[i];
+                        imageId = parts[i += 1];
                         break;
                     }
                 }
@@ -132,10 +132,11 @@ public sealed class ChannelPlaylistLoader : SourceBase
                     string rate = rateParts[rateParts.Length - 1];
                     current.AddAttribute(StringTable.Get(-955872041), rate);
                 }
-                if (line.IndexOf(" title=") > -1)
+                if (line.IndexOf(" title=") > -1 && line.Split((char)34).Length > 3)
                 {
                     string[] titleParts = line.Split((char)34);
-                    // Index 3 is the value of the second quoted attribute on the line.
+                    // Index 3 is the value of the second quoted attribute on the line; a line with
+                    // fewer quoted values adds no attribute.
                     string titleValue = titleParts[3];
                     current.AddAttribute(StringTable.Get(-955872069), titleValue);
                 }

@@ -33,7 +33,7 @@ public sealed class FolderEntryProvider : SourceBase
             {
                 // The Id keeps the full file name so the file can be opened later. The label drops
                 // the prefix and extension, so d_menus.sqlite shows as menus.
-                genreOptions.Add(new NamedValue(file.Name, file.Name.Replace("d_", string.Empty).Replace(".sqlite", string.Empty)));
+                genreOptions.Add(new NamedValue(file.Name, file.Name.Substring(2).Replace(".sqlite", string.Empty)));
             }
         }
     }

@@ -105,7 +105,7 @@ public sealed class ItemListProvider : SourceBase
 
                 string url1 = sr.ReadLine();
                 url1 = TextHelper.CleanText(url1);
-                service = new VideoItem(url1, serviceType, name);
+                service = new VideoItem(name, serviceType, url1);
                 items.Add(service);
 
             }
@@ -128,7 +128,7 @@ public sealed class ItemListProvider : SourceBase
                 }
                 if (zeile.IndexOf("<Invoke>") > -1)
                 {
-                    string invoke = TextHelper.ExtractBetween(zeile, "<Invoke>", "</Suffix>");
+                    string invoke = TextHelper.ExtractBetween(zeile, "<Invoke>", "</Invoke>");
                     service.AddAttribute("ServiceSets", invoke);
                 }
                 if (zeile.IndexOf("<Xaml>") > -1)
@@ -138,8 +138,8 @@ public sealed class ItemListProvider : SourceBase
                     string xamltext = zeile;
                     while (zeile.IndexOf("</Xaml>") == -1)
                     {
-                        xamltext = xamltext + zeile + StringTable.nl(-955874372);
                         zeile = sr.ReadLine();
+                        xamltext = xamltext + StringTable.nl(-955874372) + zeile;
                     }
                     string xaml = TextHelper.ExtractBetween(xamltext, "<Xaml>", "</Xaml>");
                     service.AddAttribute("Xaml", TextHelper.CleanText(xaml));

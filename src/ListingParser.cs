@@ -80,7 +80,7 @@ public sealed class ListingParser : SourceBase {
                 parts = imageUrl.Split('.');
                 imageUrl = parts[0] + StringTable.nl(-955847335) + parts[3];
                 VideoItem video = new VideoItem(title, imageUrl + StringTable.nl(-955847371), link);
-                for (int frame = 1; frame < frames.Length; frame++) {
+                for (int frame = 0; frame < frames.Length; frame++) {
                     video.GetThumbnails().Add(new Thumbnail(imageUrl + StringTable.nl(-955868597) + frames[frame].ToString() + StringTable.nl(-955864994)));
                 }
                 items.Add(video);

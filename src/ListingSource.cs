@@ -122,7 +122,7 @@ public sealed class ListingSource : SourceBase
                 string thumbnailUrl = splittedLine[9];
                 string title = splittedLine[15];
 
-                VideoItem tempItem = new VideoItem(title, pageUrl, thumbnailUrl);
+                VideoItem tempItem = new VideoItem(title, thumbnailUrl, pageUrl);
                 items.Add(tempItem);
 
                 // The third line after the marker holds the first attribute and the fourth line

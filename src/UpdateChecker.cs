@@ -92,6 +92,7 @@ public sealed class UpdateChecker
     {
         System.Net.HttpWebRequest httpWebRequest;
         System.Net.WebResponse response = null;
+        FileStream fs = null;
         try
         {
             httpWebRequest = (HttpWebRequest)WebRequest.Create(this.m_sDomain + StringTable.nl(-955864817));
@@ -99,7 +100,7 @@ public sealed class UpdateChecker
             httpWebRequest.KeepAlive = false;
             response = httpWebRequest.GetResponse();
             Stream stream = response.GetResponseStream();
-            FileStream fs = new FileStream(this.m_sUpdateFile, FileMode.Create, FileAccess.Write, FileShare.None);
+            fs = new FileStream(this.m_sUpdateFile, FileMode.Create, FileAccess.Write, FileShare.None);
             int iSize = 0;
             byte[] buffer = new byte[2048 / 1];
             while ((iSize = stream.Read(buffer, 0, buffer.Length)) > 0)
@@ -113,6 +114,10 @@ public sealed class UpdateChecker
         catch (Exception) { }
         finally
         {
+            if (fs != null)
+            {
+                fs.Close();
+            }
             if (response != null)
             {
                 response.Close();

@@ -91,7 +91,7 @@ public sealed class VideoItem
     public Image NextThumbnailImage()
     {
         NumberOfThumbnails = NumberOfThumbnails + 1;
-        if (NumberOfThumbnails == GetThumbnails().Count)
+        if (NumberOfThumbnails >= GetThumbnails().Count)
         {
             NumberOfThumbnails = 0;
         }

@@ -79,6 +79,11 @@ public class DetailScreenTests
                 Ui.Click(F<PictureBox>(form, "pbImage"));
                 Assert.Equal(next.ToArgb(), Pixel(form));
             }
+            // After a step, a shorter picture list starts again at its first picture.
+            Ui.Click(F<PictureBox>(form, "pbImage"));
+            full.SetThumbnails(full.GetThumbnails().GetRange(2, 1));
+            Ui.Click(F<PictureBox>(form, "pbImage"));
+            Assert.Equal(Color.Blue.ToArgb(), Pixel(form));
             Assert.Equal("-955871897", Told(() => Ui.Click(F<Control>(form, "lblSongs")), DialogResult.No));
             Assert.Equal("http://127.0.0.1:9/alpha", Clipboard.GetText());
 

@@ -65,13 +65,14 @@ public class SourcesPart1Tests
     {
         With<ChannelPlaylistLoader>(s =>
         {
-            Page("cpl2.html", "<a class=`summary` href=`/p?id=42` title=`A &amp; &quot;B&quot;`><span class=`short max`>19,99");
+            Page("cpl2.html", "<a class=`summary` href=`/p?id=42` title=`A &amp; &quot;B&quot;` data-id=`http://i/42.jpg`><span class=`short max`>19,99");
             s.urlTemplate = Dir + "cpl-955871835.html";
             s.LoadListing("tv", 2, "", "");
             VideoItem v = Assert.Single(s.items);
             Assert.Equal("A & 'B'", v.Title);
             Assert.Equal("http://www.billiger.de/p?id=42", v.VideoPageURL);
             Assert.Equal(3, v.Thumbnails.Count);
+            Assert.Equal("http://i/42.jpg", v.Thumbnails[0].Url);
             Assert.Equal("19,99-955871852|/p?id=42", Attr(v, -955872062, -955872069));
 
             s.category = s.statusOptions[1];
@@ -90,6 +91,19 @@ public class SourcesPart1Tests
             s.urlTemplate = Dir + "cpl-955871835.html";
             s.LoadListing("http://preise-preissuchmaschine.billiger.de/preisvergleich/preis_ausgabe.php?q=z", 3, "", "");
             Assert.Equal("Z", Assert.Single(s.items).Title);
+        });
+    }
+
+    // A title attribute with fewer than two quoted values on the line adds no attribute.
+    [Fact]
+    public void ChannelPlaylistLoader_ListsEntryWithUnquotedTitle()
+    {
+        With<ChannelPlaylistLoader>(s =>
+        {
+            Page("cpl1.html", "<a class=`summary` title=Z>");
+            s.urlTemplate = Dir + "cpl-955871835.html";
+            s.LoadListing("tv", 1, "", "");
+            Assert.Equal("", Attr(Assert.Single(s.items), -955872069));
         });
     }
 

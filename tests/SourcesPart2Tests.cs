@@ -41,7 +41,7 @@ public class SourcesPart2Tests
     {
         string detail = P("ls_d.html", "x -955873319Plot text-955873364 y");
         string page = P("ls_i.html", "a=\"1\" b=\"" + detail + "\" -955873288");
-        P("ls_64_cats.html", "-955873358 a=\"1\" b=\"2\" c=\"3\" d=\"4\" e=\"" + page + "\" f=\"6\" g=\"th.png\" h=\"Title\"");
+        P("ls_64_cats.html", "-955873358 a=\"1\" b=\"2\" c=\"3\" d=\"4\" e=\"th.png\" f=\"6\" g=\"" + page + "\" h=\"Title\"");
         With<ListingSource>(U("ls_-955871835_-955871828.html"), s =>
         {
             s.LoadListing(" cats ", 3, "", "");
@@ -90,10 +90,10 @@ public class SourcesPart2Tests
             Assert.Equal("lp My Clip.html", v.Title);
             Assert.Equal(detail, v.VideoPageURL);
             string img = "http://img-955847335jpg";
-            Assert.Equal(10, v.Thumbnails.Count);
+            Assert.Equal(11, v.Thumbnails.Count);
             Assert.Equal(img + "-955847371", v.Thumbnails[0].Url);
-            Assert.Equal(img + "-9558685975-955864994", v.Thumbnails[1].Url);
-            Assert.Equal(img + "-95586859729-955864994", v.Thumbnails[9].Url);
+            Assert.Equal(img + "-9558685972-955864994", v.Thumbnails[1].Url);
+            Assert.Equal(img + "-95586859729-955864994", v.Thumbnails[10].Url);
             s.LoadDetails(v);
             Assert.Equal("http://v/file.flv", v.DetailText);
             // no query: the empty template with the page as given
