@@ -100,6 +100,10 @@ public sealed class ImageBrowserForm : Form
         }
         reader.Close();
         Bitmap background = new Bitmap(skinPath + StringTable.GetString(-955868563));
+        if (this.FBackground.Image != null)
+        {
+            this.FBackground.Image.Dispose();
+        }
         this.FBackground.Image = (Image)background;
         String entry = String.Empty;
         foreach (String c in lines)
@@ -165,6 +169,13 @@ public sealed class ImageBrowserForm : Form
     {
         this.CurrentAlbum = album;
         this.FEditButton.SetDrawEnabled(!this.CurrentAlbum.flagG);
+        for (int shown = this.ThumbnailPanel.Controls.Count - 1; shown >= 0; shown--)
+        {
+            if (this.ThumbnailPanel.Controls[shown] != this.FFooter && this.ThumbnailPanel.Controls[shown] != this.FBackground)
+            {
+                this.ThumbnailPanel.Controls[shown].Dispose();
+            }
+        }
         this.ThumbnailPanel.Controls.Clear();
         this.FScrollOffset = new Point(0, 0);
         int margin = 0;
@@ -323,8 +334,8 @@ public sealed class ImageBrowserForm : Form
                 String FExternalAppRunBatFile = path + StringTable.GetString(-955872759);
                 StreamWriter FStreamWriter = new StreamWriter(FExternalAppRunBatFile, false, System.Text.Encoding.Default);
                 FStreamWriter.WriteLine(StringTable.GetString(-955872743));
-                FStreamWriter.WriteLine(StringTable.GetString(-955872529) + FExternalAppRunFile);
-                FStreamWriter.WriteLine(this.SelectedThumbnail.GetItem().DetailText);
+                FStreamWriter.WriteLine((StringTable.GetString(-955872529) + FExternalAppRunFile).Replace('\r', ' ').Replace('\n', ' '));
+                FStreamWriter.WriteLine(this.SelectedThumbnail.GetItem().DetailText.Replace('\r', ' ').Replace('\n', ' '));
                 FStreamWriter.Close();
                 Process.Start(FExternalAppRunBatFile, string.Empty);
             }
@@ -367,6 +378,8 @@ public sealed class ImageBrowserForm : Form
         }
         else
         {
+            this.Paging.Page = this.FFooter.GetPage();
+            CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
             DialogHelper.Show(StringTable.GetString(-955871942), StringTable.GetString(-955871986), DialogHelper.MessageKind.Notice);
         }
     }
@@ -660,9 +673,10 @@ public sealed class ImageBrowserForm : Form
     }
     private void FMenu_MouseMove(int distance)
     {
-        if (this.FFooter.topPosition + this.FFooter.Height + distance < this.ThumbnailPanel.Height)
+        PreviewControlBase bottom = this.ThumbnailPanel.Controls.Contains(this.FFooter) ? this.FFooter : this.FSelectedPreviewItemLast;
+        if (bottom.topPosition + bottom.Height + distance < this.ThumbnailPanel.Height)
         {
-            distance = this.ThumbnailPanel.Height - (this.FFooter.topPosition + this.FFooter.Height);
+            distance = this.ThumbnailPanel.Height - (bottom.topPosition + bottom.Height);
         }
         else if (this.FSelectedPreviewItemFirst.topPosition + distance > 0)
         {
@@ -743,6 +757,7 @@ public sealed class ImageBrowserForm : Form
             }
             StreamReader reader = new StreamReader(path, System.Text.Encoding.UTF8);
             String firstLine = reader.ReadLine();
+            reader.Close();
             String target;
             target = firstLine.Split('\"')[1];
             System.Diagnostics.Process.Start(target, string.Empty);

@@ -48,6 +48,11 @@ public sealed class NavigationFooter : PreviewControlBase
         previousButton.Enabled = page > 1;
     }
 
+    public int GetPage()
+    {
+        return page;
+    }
+
     public override void LoadContent()
     {
     }

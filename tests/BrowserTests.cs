@@ -359,6 +359,15 @@ public class BrowserTests
                     Ui.Call(bar, "OnMouseDown", At(2, bar.Height - 2));
                     Ui.Call(bar, "OnMouseUp", At(2, bar.Height - 2));
                     Assert.Equal(top - B.ThumbnailPanel.Height, first.topPosition);
+
+                    // A favourites list has no footer: paging down stops at its last tile.
+                    FavoriteAlbum album = new FavoriteAlbum();
+                    for (int i = 0; i < 12; i++) album.items.Add(Item("f" + i, ""));
+                    B.ShowAlbum(album);
+                    Assert.True(bar.IsActive());
+                    ThumbnailTile last = Cells<ThumbnailTile>()[11];
+                    Ui.Call(bar, "OnMouseDown", At(2, bar.Height - 2));
+                    Assert.Equal(B.ThumbnailPanel.Height, last.topPosition + last.Height);
                 }, "-955868656", StringTable.GetString(-955871779));
                 B.ApplyDisplaySettings();
                 Assert.False(B.UseSmoothScroll);

@@ -203,6 +203,11 @@ public class DownloadTests
                 Assert.Equal(new[] { "-955872743", "-955872529dl-run", link }, File.ReadAllLines(run));
                 Assert.True(notice.Shown);
                 Assert.Equal("-955868532", notice.Text);
+                // A title of two lines stays on its line: the link is still the third.
+                Show(Source<AlternateSource>(), new VideoItem("dl-run\r\npart 2", string.Empty, TestServer.Serve("dl-run.html", Marker(link))));
+                Ui.AnswerMessage(DialogResult.OK);
+                Press("FRunButton");
+                Assert.Equal(new[] { "-955872743", "-955872529dl-run  part 2", link }, File.ReadAllLines(run));
             }
             finally { File.Delete(run); Clean(); }
         });
