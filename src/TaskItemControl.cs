@@ -127,7 +127,7 @@ public sealed partial class TaskItemControl : UserControl
         string path = AppSettings.GetInstance().DataFolder + StringTable.Get(-955872759);
         StreamWriter sw = new StreamWriter(path, false, System.Text.Encoding.Default);
         sw.WriteLine(StringTable.Get(-955872743));
-        sw.WriteLine(StringTable.Get(-955872529) + title);
+        sw.WriteLine((StringTable.Get(-955872529) + title).Replace('\r', ' ').Replace('\n', ' '));
         sw.WriteLine(controller.LogText);
         sw.Close();
         System.Diagnostics.Process.Start(path, string.Empty);
