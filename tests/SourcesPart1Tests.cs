@@ -79,6 +79,11 @@ public class SourcesPart1Tests
             s.LoadDetails(v);
             Assert.Equal("http://www.billiger.de/preisvergleich/description/id/42.html?page=view&f=produktkategorie&s=S1&o=-955864161", v.DetailText);
             Assert.Equal("-955864144", s.GetSearchUrl("x"));
+
+            // A title with fewer than two quoted values on its line adds no attribute.
+            Page("cpl1.html", "<a class=`summary` title=Z>");
+            s.LoadListing("tv", 1, "", "");
+            Assert.Equal("", Attr(Assert.Single(s.items), -955872069));
         });
     }
 
@@ -91,19 +96,6 @@ public class SourcesPart1Tests
             s.urlTemplate = Dir + "cpl-955871835.html";
             s.LoadListing("http://preise-preissuchmaschine.billiger.de/preisvergleich/preis_ausgabe.php?q=z", 3, "", "");
             Assert.Equal("Z", Assert.Single(s.items).Title);
-        });
-    }
-
-    // A title attribute with fewer than two quoted values on the line adds no attribute.
-    [Fact]
-    public void ChannelPlaylistLoader_ListsEntryWithUnquotedTitle()
-    {
-        With<ChannelPlaylistLoader>(s =>
-        {
-            Page("cpl1.html", "<a class=`summary` title=Z>");
-            s.urlTemplate = Dir + "cpl-955871835.html";
-            s.LoadListing("tv", 1, "", "");
-            Assert.Equal("", Attr(Assert.Single(s.items), -955872069));
         });
     }
 
