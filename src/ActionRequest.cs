@@ -18,19 +18,19 @@ public class ActionRequest : IActionRequest
         work = delegate { source.LoadDetails(item); };
     }
 
-    public void nz()
+    public void Start()
     {
         worker = new Thread(Run);
         worker.IsBackground = true;
         worker.Start();
     }
 
-    public bool agj()
+    public bool IsRunning()
     {
         return worker.IsAlive;
     }
 
-    public void oa()
+    public void Cancel()
     {
         worker.Abort();
     }

@@ -1,9 +1,9 @@
 /// <summary>
-/// Work that SplashForm runs: nz starts it, agj is true while it runs, oa cancels it.
+/// Work that SplashForm runs: Start starts it, IsRunning is true while it runs, Cancel cancels it.
 /// </summary>
 public interface IActionRequest
 {
-    void nz();
-    bool agj();
-    void oa();
+    void Start();
+    bool IsRunning();
+    void Cancel();
 }

@@ -32,7 +32,7 @@ public sealed class SplashForm : Form
 
     /// <summary>
     /// Blocks in ShowDialog until the form closes. Returns true only when a timer tick saw
-    /// request.agj() return false; closing with the button leaves it false.
+    /// request.IsRunning() return false; closing with the button leaves it false.
     /// </summary>
     public static bool ShowSplash(string message, IActionRequest actionRequest)
     {
@@ -42,8 +42,8 @@ public sealed class SplashForm : Form
         instance.request = actionRequest;
         instance.messageLabel.Text = message;
 
-        // nz() runs before the modal loop starts, so the splash is not shown until it returns.
-        actionRequest.nz();
+        // Start() runs before the modal loop starts, so the splash is not shown until it returns.
+        actionRequest.Start();
 
         instance.animationTimer.Enabled = true;
         instance.ShowDialog();
@@ -63,10 +63,10 @@ public sealed class SplashForm : Form
     
     private void OnCloseClick(object sender, EventArgs e)
     {
-        // oa() is called before Close so the request sees it before ShowSplash returns false. The
+        // Cancel() is called before Close so the request sees it before ShowSplash returns false. The
         // timer stops first, so no later tick can take the cancelled work for finished.
         animationTimer.Enabled = false;
-        request.oa();
+        request.Cancel();
         this.Close();
         GC.Collect();
         GC.WaitForPendingFinalizers();
@@ -96,7 +96,7 @@ public sealed class SplashForm : Form
         frameIndex++;
         if (frameIndex > lastFrame) frameIndex = 0;
 
-        if (request.agj() == false)
+        if (!request.IsRunning())
         {
             finished = true;
             Close();

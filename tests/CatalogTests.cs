@@ -149,9 +149,9 @@ public class CatalogTests
     private sealed class Polled : IActionRequest
     {
         public int Polls;
-        public void nz() { }
-        public void oa() { }
-        public bool agj() { Polls++; return false; }
+        public void Start() { }
+        public void Cancel() { }
+        public bool IsRunning() { Polls++; return false; }
     }
 
     [Fact]

@@ -327,7 +327,7 @@ public class SourcesPart2Tests
                 // The click stops the splash's timer: no later tick takes the cancelled work for done.
                 Ui.When("SplashForm", f => Ui.Call(f, "OnCloseClick", f, EventArgs.Empty));
                 Assert.False(SplashForm.ShowSplash("m", request));
-                Ui.WaitFor(() => !request.agj());
+                Ui.WaitFor(() => !request.IsRunning());
             });
         }
         finally
