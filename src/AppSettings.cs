@@ -21,10 +21,11 @@ public sealed class AppSettings
     public string ProductPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
 
     /// <summary>
-    /// Blank placeholders: iu for a thumbnail that could not be loaded, iw for one with no address.
+    /// Blank placeholders: MissingThumbnail for a thumbnail that could not be loaded, EmptyThumbnail
+    /// for one with no address.
     /// </summary>
-    public Image iu = new Bitmap(1, 1);
-    public Image iw = new Bitmap(1, 1);
+    public Image MissingThumbnail = new Bitmap(1, 1);
+    public Image EmptyThumbnail = new Bitmap(1, 1);
 
     private AppSettings()
     {

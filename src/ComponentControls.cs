@@ -44,15 +44,15 @@ public sealed class Thumbnail
         {
             if (Url == String.Empty)
             {
-                thumbnail = AppSettings.GetInstance().iw;
+                thumbnail = AppSettings.GetInstance().EmptyThumbnail;
             }
             else if (Url.StartsWith(@"resource://"))
             {
-                thumbnail = EmptyComponent.eb(Url);
+                thumbnail = EmptyComponent.LoadImage(Url);
             }
             else
             {
-                thumbnail = FileImageLoader.ob(Url);
+                thumbnail = FileImageLoader.LoadImage(Url);
             }
         }
         return thumbnail;

@@ -8,7 +8,7 @@ using System.Reflection;
 /// </summary>
 public static class EmptyComponent
 {
-    public static Image eb(string url)
+    public static Image LoadImage(string url)
     {
         Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(url.Substring("resource://".Length));
         return stream == null ? null : new Bitmap(stream);

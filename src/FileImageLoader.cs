@@ -11,7 +11,7 @@ public static class FileImageLoader
     /// <summary>
     /// Returns null when the image cannot be had, so the caller tries again later.
     /// </summary>
-    public static Image ob(string url)
+    public static Image LoadImage(string url)
     {
         try
         {

@@ -64,7 +64,7 @@ public abstract class PreviewControlBase : UserControl {
         pictureBox.Image = image;
         if (pictureBox.Image == null) {
             pictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-            pictureBox.Image = AppSettings.GetInstance().iu;
+            pictureBox.Image = AppSettings.GetInstance().MissingThumbnail;
         } else {
             pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
         }
@@ -75,7 +75,7 @@ public abstract class PreviewControlBase : UserControl {
         pictureBox.Image = image;
         if (pictureBox.Image == null) {
             pictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-            pictureBox.Image = AppSettings.GetInstance().iu;
+            pictureBox.Image = AppSettings.GetInstance().MissingThumbnail;
         } else {
             pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
         }

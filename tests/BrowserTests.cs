@@ -174,7 +174,7 @@ public class BrowserTests
         Ui.Run(delegate
         {
             AppSettings settings = AppSettings.GetInstance();
-            Assert.Same(settings.iw, new Thumbnail("").GetImage());
+            Assert.Same(settings.EmptyThumbnail, new Thumbnail("").GetImage());
             Assert.Null(new Thumbnail("resource://none.png").GetImage());
             Thumbnail late = new Thumbnail(TestServer.Serve("late.png", "no image"));
             Assert.Null(late.GetImage());
@@ -187,7 +187,7 @@ public class BrowserTests
             ThumbnailTile tile = new ThumbnailTile(Item("x", "resource://none.png"), B);
             tile.ShowPrimaryImage();
             PictureBox box = Ui.Get<PictureBox>(tile, "pictureBox");
-            Assert.Same(settings.iu, box.Image);
+            Assert.Same(settings.MissingThumbnail, box.Image);
             Assert.Equal(PictureBoxSizeMode.CenterImage, box.SizeMode);
             tile.Dispose();
         });
