@@ -18,7 +18,7 @@ public sealed class AltParser : SourceBase
         this.requestHeaders.Add(StringTable.nl(-955870709));
         this.usesTextSearch = false;
 
-        this.flagF = true;
+        this.userModeOnly = true;
         this.items = new System.Collections.Generic.List<VideoItem>();
         this.categories.Add(new NamedValue(StringTable.nl(-955870525), StringTable.nl(-955870499)));
         this.categories.Add(new NamedValue(StringTable.nl(-955870560), StringTable.nl(-955870591)));

@@ -106,7 +106,7 @@ public sealed class CatalogForm : Form
         // When the catalogue forbids on-site editing, this forces user mode. Checking the user
         // radio fires EditingChanged, which rebinds ItemList to sortOptions, so SelectedCatalog
         // must already be assigned above.
-        if (SelectedCatalog.flagF)
+        if (SelectedCatalog.userModeOnly)
         {
             radioOnTheSpot.Enabled = false;
             radioChezl_User.Checked = true;
@@ -176,7 +176,7 @@ public sealed class CatalogForm : Form
     private void LoadItems(object sender, EventArgs e)
     {
         // Selecting index 0 fires LoadOeuvres. With an empty list, SelectedCatalog stays null.
-        CatalogBox.DataSource = SourceBase.GetDisabledSources();
+        CatalogBox.DataSource = SourceBase.GetEnabledSources();
 
         // si la liste n'est pas vide on prend la premiere campagne par défaut
         if (CatalogBox.Items.Count > 0)

@@ -14,7 +14,7 @@ public sealed class FolderEntryProvider : SourceBase
     public FolderEntryProvider()
     {
         name = "Braille Viewer";
-        flagF = false;
+        userModeOnly = false;
         items = new List<VideoItem>();
         statusOptions.Add(new NamedValue("d:d_servicetyp", "All"));
         // Pfad abfragen

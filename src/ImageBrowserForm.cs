@@ -168,7 +168,7 @@ public sealed class ImageBrowserForm : Form
     public void ShowAlbum(SourceBase album)
     {
         this.CurrentAlbum = album;
-        this.FEditButton.SetDrawEnabled(!this.CurrentAlbum.flagG);
+        this.FEditButton.SetDrawEnabled(!this.CurrentAlbum.editDisabled);
         for (int shown = this.ThumbnailPanel.Controls.Count - 1; shown >= 0; shown--)
         {
             if (this.ThumbnailPanel.Controls[shown] != this.FFooter && this.ThumbnailPanel.Controls[shown] != this.FBackground)

@@ -181,7 +181,7 @@ public sealed partial class MainForm3 : Form
         // Only store() persists; every handler on this screen calls set(). Storing before the
         // other forms refresh lets them see the new values.
         AppSettings.GetInstance().Save();
-        CatalogForm.GetInstance().CatalogBox.DataSource = SourceBase.GetDisabledSources();
+        CatalogForm.GetInstance().CatalogBox.DataSource = SourceBase.GetEnabledSources();
         ImageBrowserForm.GetInstance().ApplyDisplaySettings();
         MainForm.GetInstance().ReloadLimit();
         this.Hide();

@@ -19,8 +19,8 @@ public abstract class SourceBase
     public bool disabled;
     public bool flag;
     public bool usesTextSearch;
-    public bool flagF;
-    public bool flagG;
+    public bool userModeOnly;
+    public bool editDisabled;
     public NamedValue category;
     public Bitmap icon;
 
@@ -108,7 +108,7 @@ public abstract class SourceBase
     /// <summary>
     /// Returns the sources whose disabled flag is false, in GetSources order.
     /// </summary>
-    public static List<SourceBase> GetDisabledSources()
+    public static List<SourceBase> GetEnabledSources()
     {
         List<SourceBase> allSources = GetSources();
         List<SourceBase> result = new List<SourceBase>();
