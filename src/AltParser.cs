@@ -44,10 +44,10 @@ public sealed class AltParser : SourceBase
     #endregion 生成者及初始化
 
     #region 取影片信息Public函式
-    public override void LoadDetails(VideoItem pBookClass)
+    public override void LoadDetails(VideoItem item)
     {
-        string strInformationXML = string.Empty;
-        System.IO.StringReader sr = this.FetchPage(pBookClass.VideoPageURL);
+        string detailText = string.Empty;
+        System.IO.StringReader sr = this.FetchPage(item.VideoPageURL);
 
         string strLine = string.Empty;
         while ((strLine = sr.ReadLine()) != null)
@@ -55,11 +55,8 @@ public sealed class AltParser : SourceBase
             if (strLine.IndexOf(StringTable.nl(-955870984)) > -1)
             {
                 strLine = sr.ReadLine();
-                string strFine = strLine;
-                string[] strArray = strFine.Split('\"');
-                string strLink = strArray[1];
-
-                strInformationXML = strLink;
+                string[] strArray = strLine.Split('\"');
+                detailText = strArray[1];
 
                 break;
             }
@@ -67,18 +64,18 @@ public sealed class AltParser : SourceBase
 
         sr.Close();
 
-        pBookClass.DetailText = strInformationXML;
+        item.DetailText = detailText;
     }
 
-    public override string GetSearchUrl(string pKeyword)
+    public override string GetSearchUrl(string query)
     {
         return StringTable.nl(-955874312);
     }
 
-    public override void LoadListing(string pInformationXMLLink, int pBookID, string pBookNo, string pEISBN)
+    public override void LoadListing(string query, int page, string firstOption, string secondOption)
     {
-        string strInformationXML = this.BuildUrlWithArgs(pInformationXMLLink, pBookID, pBookNo, pEISBN);
-        System.IO.StringReader sr = this.FetchPage(strInformationXML);
+        string url = this.BuildUrlWithArgs(query, page, firstOption, secondOption);
+        System.IO.StringReader sr = this.FetchPage(url);
 
 
         this.items.Clear();
@@ -86,7 +83,7 @@ public sealed class AltParser : SourceBase
         string strLine = string.Empty;
         while ((strLine = sr.ReadLine()) != null)
         {
-            VideoItem newBook = null;
+            VideoItem item = null;
             if (strLine.IndexOf(StringTable.nl(-955871016)) > -1)
             {
                 for (int i = 0; i < 2; i++)
@@ -94,12 +91,11 @@ public sealed class AltParser : SourceBase
                     strLine = sr.ReadLine();
                 }
                 
-                string strFine = strLine;
-                string[] strArray = strFine.Split('\"');
+                string[] strArray = strLine.Split('\"');
                 string strLink = StringTable.nl(-955871056) + strArray[1];
-                string strTitle = strArray[7];
+                string thumbnailUrl = strArray[7];
 
-                newBook = new VideoItem(string.Empty, strTitle, strLink);
+                item = new VideoItem(string.Empty, thumbnailUrl, strLink);
                 while (strLine.IndexOf(StringTable.nl(-955870938)) == -1)
                 {
                     strLine = sr.ReadLine();
@@ -110,7 +106,7 @@ public sealed class AltParser : SourceBase
                             strArray = strLine.Split('>');
                             string strEventDate = strArray[2].Trim();
                             strEventDate = strEventDate.Substring(1, strEventDate.Length - 1);
-                            newBook.AddAttribute(StringTable.nl(-955872024), strEventDate);
+                            item.AddAttribute(StringTable.nl(-955872024), strEventDate);
                         }
 
                         if (strLine.IndexOf(StringTable.nl(-955870878)) > -1)
@@ -118,7 +114,7 @@ public sealed class AltParser : SourceBase
                             strArray = strLine.Split('>');
                             string strEventTime = strArray[2].Trim();
                             strEventTime = strEventTime.Substring(1, strEventTime.Length - 2);
-                            newBook.AddAttribute(StringTable.nl(-955872041), strEventTime);
+                            item.AddAttribute(StringTable.nl(-955872041), strEventTime);
                         }
 
                         if (strLine.IndexOf(StringTable.nl(-955870855)) > -1)
@@ -126,7 +122,7 @@ public sealed class AltParser : SourceBase
                             strArray = strLine.Split('>');
                             string strSpeaker = strArray[2].Trim();
                             strSpeaker = strSpeaker.Substring(1, strSpeaker.Length - 2);
-                            newBook.AddAttribute(StringTable.nl(-955870895), strSpeaker);
+                            item.AddAttribute(StringTable.nl(-955870895), strSpeaker);
                         }
                     }
                     catch { }
@@ -135,11 +131,11 @@ public sealed class AltParser : SourceBase
                 strLine = sr.ReadLine();
                 strLine = sr.ReadLine();
                 int iStart = strLine.IndexOf(StringTable.nl(-955870919));
-                string strMistake = strLine.Substring(iStart + 1, strLine.Length - 5 - iStart);
-                strMistake = strMistake.Replace(StringTable.nl(-955870975), string.Empty).Replace(StringTable.nl(-955870954), string.Empty);
-                newBook.Title = strMistake;
+                string title = strLine.Substring(iStart + 1, strLine.Length - 5 - iStart);
+                title = title.Replace(StringTable.nl(-955870975), string.Empty).Replace(StringTable.nl(-955870954), string.Empty);
+                item.Title = title;
 
-                this.items.Add(newBook);
+                this.items.Add(item);
             }
         }
     }

@@ -9,7 +9,7 @@ public sealed class CompositeParser : SourceBase
 {
     #region 共用類別
     #region 變數
-    private ChannelPlaylistLoader m_clsGetString = new ChannelPlaylistLoader();
+    private ChannelPlaylistLoader detailSource = new ChannelPlaylistLoader();
     #endregion 變數
     #endregion 共用類別
 
@@ -34,28 +34,28 @@ public sealed class CompositeParser : SourceBase
     #endregion 生成者及初始化
 
     #region 取影片信息Public函式
-    public override void LoadDetails(VideoItem pBookClass)
+    public override void LoadDetails(VideoItem item)
     {
-        this.m_clsGetString.category = this.category;
-        this.m_clsGetString.LoadDetails(pBookClass);
+        this.detailSource.category = this.category;
+        this.detailSource.LoadDetails(item);
     }
 
-    public override string GetSearchUrl(string pKeyword)
+    public override string GetSearchUrl(string query)
     {
         return this.category.Id;
     }
 
-    public override void LoadListing(string pInformationXMLLink, int pBookID, string pBookNo, string pEISBN)
+    public override void LoadListing(string query, int page, string firstOption, string secondOption)
     {
-        string strInformationXML = string.Empty;
+        string url = string.Empty;
 
-        pInformationXMLLink = pInformationXMLLink.Trim().ToLower();
-        strInformationXML = this.BuildUrlWithArgs(pInformationXMLLink, pBookID, pBookNo, pEISBN);
-        if (pEISBN != string.Empty)
+        query = query.Trim().ToLower();
+        url = this.BuildUrlWithArgs(query, page, firstOption, secondOption);
+        if (secondOption != string.Empty)
         {
-            strInformationXML = pEISBN;
+            url = secondOption;
         }
-        System.IO.StringReader sr = this.FetchPage(strInformationXML);
+        System.IO.StringReader sr = this.FetchPage(url);
 
         this.items.Clear();
 
@@ -71,15 +71,15 @@ public sealed class CompositeParser : SourceBase
                     if (strArray[iI].IndexOf(StringTable.nl(-955865081)) != -1)
                     {
                         int iStartIndex = strArray[iI].IndexOf(StringTable.nl(-955870919));
-                        string strBookNo = strArray[iI].Substring(0, iStartIndex);
-                        string strLink = TextHelper.ExtractBetween(strArray[iI], StringTable.nl(-955865069), StringTable.nl(-955874203));
-                        VideoItem newBook = new VideoItem();
-                        newBook.VideoPageURL = StringTable.nl(-955864862) + strBookNo;
-                        newBook.Title = strLink;
-                        newBook.Thumbnails.Add(new Thumbnail(StringTable.nl(-955864888) + strBookNo + StringTable.nl(-955864917)));
-                        newBook.Thumbnails.Add(new Thumbnail(StringTable.nl(-955864888) + strBookNo + StringTable.nl(-955864898)));
-                        newBook.Thumbnails.Add(new Thumbnail(StringTable.nl(-955864888) + strBookNo + StringTable.nl(-955864947)));
-                        this.items.Add(newBook);
+                        string itemId = strArray[iI].Substring(0, iStartIndex);
+                        string title = TextHelper.ExtractBetween(strArray[iI], StringTable.nl(-955865069), StringTable.nl(-955874203));
+                        VideoItem item = new VideoItem();
+                        item.VideoPageURL = StringTable.nl(-955864862) + itemId;
+                        item.Title = title;
+                        item.Thumbnails.Add(new Thumbnail(StringTable.nl(-955864888) + itemId + StringTable.nl(-955864917)));
+                        item.Thumbnails.Add(new Thumbnail(StringTable.nl(-955864888) + itemId + StringTable.nl(-955864898)));
+                        item.Thumbnails.Add(new Thumbnail(StringTable.nl(-955864888) + itemId + StringTable.nl(-955864947)));
+                        this.items.Add(item);
                     }
                 }
 

@@ -37,10 +37,10 @@ public sealed class ConfigParser : SourceBase
     #endregion 生成者及初始化
 
     #region 取影片信息Public函式
-    public override void LoadDetails(VideoItem pBookClass)
+    public override void LoadDetails(VideoItem item)
     {
-        string strInformationXML = string.Empty;
-        System.IO.StringReader sr = this.FetchPage(StringTable.nl(-955869185) + pBookClass.VideoPageURL);
+        string detailText = string.Empty;
+        System.IO.StringReader sr = this.FetchPage(StringTable.nl(-955869185) + item.VideoPageURL);
 
         string strLine = string.Empty;
         while ((strLine = sr.ReadLine()) != null)
@@ -52,7 +52,7 @@ public sealed class ConfigParser : SourceBase
                 {
                     if (str.IndexOf(StringTable.nl(-955869220)) > -1)
                     {
-                        strInformationXML = str;
+                        detailText = str;
                     }
                 }
 
@@ -62,18 +62,18 @@ public sealed class ConfigParser : SourceBase
 
         sr.Close();
 
-        pBookClass.DetailText = strInformationXML;
+        item.DetailText = detailText;
     }
 
-    public override string GetSearchUrl(string pKeyword)
+    public override string GetSearchUrl(string query)
     {
         return StringTable.nl(-955874312);
     }
 
-    public override void LoadListing(string pInformationXMLLink, int pBookID, string pBookNo, string pEISBN)
+    public override void LoadListing(string query, int page, string firstOption, string secondOption)
     {
-        string strInformationXML = this.BuildUrlWithArgs(pInformationXMLLink, pBookID, pBookNo, pEISBN);
-        System.IO.StringReader sr = this.FetchPage(strInformationXML);
+        string url = this.BuildUrlWithArgs(query, page, firstOption, secondOption);
+        System.IO.StringReader sr = this.FetchPage(url);
 
        
         this.items.Clear();
@@ -91,11 +91,11 @@ public sealed class ConfigParser : SourceBase
                 }
 
                 string[] strArray  = strFine.Split('\"');
-                string sNo = StringTable.nl(-955869293) + strArray[1];
-                string sName = strArray[5];
-                string sDate = strArray[7];
-                VideoItem clsBook = new VideoItem(sName, sDate, sNo);
-                this.items.Add(clsBook);
+                string pageUrl = StringTable.nl(-955869293) + strArray[1];
+                string title = strArray[5];
+                string thumbnailUrl = strArray[7];
+                VideoItem item = new VideoItem(title, thumbnailUrl, pageUrl);
+                this.items.Add(item);
 
 
                 while(strLine.IndexOf(StringTable.nl(-955870096)) == -1)
@@ -111,29 +111,29 @@ public sealed class ConfigParser : SourceBase
                     if (iEditorStart != -1 && iEditorEnd != -1)
                     {
                         string strEditor = strArray[0].Substring(iEditorStart + 1, iEditorEnd - iEditorStart - 1);
-                        clsBook.AddAttribute(StringTable.nl(-955872024), strEditor);
+                        item.AddAttribute(StringTable.nl(-955872024), strEditor);
                     }
 
                     string[] strTitleArray = strArray[0].Replace(StringTable.nl(-955869298), string.Empty).Split('>');
                     string strTitle = strTitleArray[strTitleArray.Length - 1];
-                    clsBook.AddAttribute(StringTable.nl(-955872062), strTitle.Trim());
+                    item.AddAttribute(StringTable.nl(-955872062), strTitle.Trim());
 
                     string[] strModifyArray = strArray[1].Replace(StringTable.nl(-955869298), string.Empty).Split('>');
                     string strModify = strModifyArray[strModifyArray.Length - 1];
-                    clsBook.AddAttribute(StringTable.nl(-955872041), strModify.Trim());
+                    item.AddAttribute(StringTable.nl(-955872041), strModify.Trim());
 
                     strLine = sr.ReadLine();
                     string[] strContentArray = strLine.Split('|');
                     string strContent = strContentArray[strContentArray.Length - 1].Replace(StringTable.nl(-955870133), string.Empty).Replace(StringTable.nl(-955867690), string.Empty);
-                    clsBook.AddAttribute(StringTable.nl(-955872002), strContent.Trim());
+                    item.AddAttribute(StringTable.nl(-955872002), strContent.Trim());
 
-                    string strMistake = strLine = sr.ReadLine();
+                    string description = strLine = sr.ReadLine();
                     while (!strLine.EndsWith(StringTable.nl(-955874235)))
                     {
-                        strMistake = strMistake + StringTable.nl(-955874372) + (strLine = sr.ReadLine());
+                        description = description + StringTable.nl(-955874372) + (strLine = sr.ReadLine());
                     }
-                    strMistake = strMistake.Replace(StringTable.nl(-955874235), string.Empty);
-                    clsBook.AddAttribute(StringTable.nl(-955871549), strMistake.Trim());
+                    description = description.Replace(StringTable.nl(-955874235), string.Empty);
+                    item.AddAttribute(StringTable.nl(-955871549), description.Trim());
                 }
                 catch { }
             }

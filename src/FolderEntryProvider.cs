@@ -38,10 +38,10 @@ public sealed class FolderEntryProvider : SourceBase
         }
     }
 
-    public override void LoadDetails(VideoItem d)
+    public override void LoadDetails(VideoItem item)
     {
         // Nothing is fetched; the entry's stored URL is used as its detail text.
-        d.DetailText = d.VideoPageURL;
+        item.DetailText = item.VideoPageURL;
     }
 
     public override string GetSearchUrl(string serviceFolder)

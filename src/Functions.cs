@@ -173,9 +173,9 @@ public sealed class SiteScraper : SourceBase
         return StringTable.nl(-955874312);
     }
 
-    public override void LoadListing(string host, int page, string category, string sort)
+    public override void LoadListing(string query, int page, string category, string sort)
     {
-        String requestUrl = this.BuildUrlWithArgs(host, page, category, sort);
+        String requestUrl = this.BuildUrlWithArgs(query, page, category, sort);
         StringReader sr = this.FetchPage(requestUrl);
         // Cleared only after the fetch returns, so a failing fetch leaves the previous items in
         // place.

@@ -33,10 +33,10 @@ public sealed class ItemListProvider : SourceBase
     /// The detail text comes from the first line that contains d_linie. If no line matches, it
     /// stays empty.
     /// </summary>
-    public override void LoadDetails(VideoItem d)
+    public override void LoadDetails(VideoItem item)
     {
         string result = string.Empty;
-        StringReader sr = FetchPage(d.VideoPageURL);
+        StringReader sr = FetchPage(item.VideoPageURL);
         string zeile = string.Empty;
         while ((zeile = sr.ReadLine()) != null)
         {
@@ -51,7 +51,7 @@ public sealed class ItemListProvider : SourceBase
             }
         }
         sr.Close();
-        d.DetailText = result;
+        item.DetailText = result;
     }
 
     public override string GetSearchUrl(string serviceFolder)

@@ -70,11 +70,11 @@ public sealed class ReportLoader : SourceBase
         statusOptions.Add(new NamedValue(StringTable.nl(-955874312), StringTable.nl(-955873305)));
     }
 
-    public override void LoadDetails(VideoItem use)
+    public override void LoadDetails(VideoItem item)
     {
 
-        string cdots = string.Empty;
-        StringReader strReader = FetchPage(use.VideoPageURL);
+        string detail = string.Empty;
+        StringReader strReader = FetchPage(item.VideoPageURL);
         string temp = string.Empty;
         while ((temp = strReader.ReadLine()) != null)
         {
@@ -82,25 +82,25 @@ public sealed class ReportLoader : SourceBase
             {
                 // The value is the second single-quoted string on the matching line. Only the
                 // first matching line is used.
-                cdots = temp.Split('\'')[3].Replace(StringTable.nl(-955867061), StringTable.nl(-955867043)); ;
+                detail = temp.Split('\'')[3].Replace(StringTable.nl(-955867061), StringTable.nl(-955867043)); ;
                 break;
             }
         }
         strReader.Close();
 
         // If no line matches, DetailText is set to the empty string.
-        use.DetailText = cdots;
+        item.DetailText = detail;
     }
 
-    public override string GetSearchUrl(string s)
+    public override string GetSearchUrl(string query)
     {
         return StringTable.nl(-955874312);
     }
 
-    public override void LoadListing(string s, int p, string k, string v)//搜索
+    public override void LoadListing(string query, int page, string firstOption, string secondOption)//搜索
     {
 
-        string url = BuildUrlWithArgs(s, p, k, v);
+        string url = BuildUrlWithArgs(query, page, firstOption, secondOption);
 
         StringReader strReader = FetchPage(url);
 
@@ -131,17 +131,17 @@ public sealed class ReportLoader : SourceBase
                 // it still holds a placeholder that is filled in below.
                 string after = descUrl.Replace(StringTable.nl(-955861306), StringTable.nl(-955861303));
 
-                VideoItem first = new VideoItem(desc, descUrl, id);
+                VideoItem item = new VideoItem(desc, descUrl, id);
 
                 // This loop runs once, with i = 2, so each item gets exactly one thumbnail, with
                 // the placeholder replaced by "2".
                 for (int i = 2; i < 3; i++)
                 {
-                    first.GetThumbnails().Add(new Thumbnail(after.Replace(StringTable.nl(-955861296), i.ToString())));
+                    item.GetThumbnails().Add(new Thumbnail(after.Replace(StringTable.nl(-955861296), i.ToString())));
 
 
                 }
-                items.Add(first);
+                items.Add(item);
 
                 //read prices and update prices
 
@@ -163,13 +163,13 @@ public sealed class ReportLoader : SourceBase
                 temp = temp2.Split('>');
                 string priceMis = temp[temp.Length - 1];
 
-                first.AddAttribute(StringTable.nl(-955872024), priceMis);
+                item.AddAttribute(StringTable.nl(-955872024), priceMis);
 
                 // The second price is expected on the line straight after the first one and is
                 // stored trimmed, without further parsing.
                 string priceMax = strReader.ReadLine().Trim();
 
-                first.AddAttribute(StringTable.nl(-955872002), priceMax);
+                item.AddAttribute(StringTable.nl(-955872002), priceMax);
 
                 string temp3;
 
@@ -188,9 +188,9 @@ public sealed class ReportLoader : SourceBase
                 // decimal.Parse follows the current culture and throws FormatException on text
                 // that is not a number. The result is the parsed value divided by 5, so "40.00"
                 // gives 8.00.
-                decimal newVersion = decimal.Parse(priceAve) / 5;
+                decimal rating = decimal.Parse(priceAve) / 5;
 
-                first.AddAttribute(StringTable.nl(-955872069), newVersion.ToString());
+                item.AddAttribute(StringTable.nl(-955872069), rating.ToString());
             }
         }
 

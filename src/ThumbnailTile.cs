@@ -8,10 +8,10 @@ public sealed class ThumbnailTile : PreviewControlBase {
     private System.Windows.Forms.Label lblAlbum;
     private System.Windows.Forms.Label lblGenre;
 
-    public ThumbnailTile(VideoItem playlist, ImageBrowserForm parent) : base(playlist, parent) {
+    public ThumbnailTile(VideoItem item, ImageBrowserForm browser) : base(item, browser) {
         this.InitializeComponent();
-        lblAlbum.Text = TextHelper.CleanText(playlist.Title);
-        lblGenre.Text = playlist.GetAttributeValue("Genre");
+        lblAlbum.Text = TextHelper.CleanText(item.Title);
+        lblGenre.Text = item.GetAttributeValue("Genre");
         // Hands the cover box to the base class through pictureBox.
         pictureBox = pbcover;
     }

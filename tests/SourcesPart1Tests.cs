@@ -132,7 +132,7 @@ public class SourcesPart1Tests
 
     // Its details fetch a hidden address with the item's address appended: not reachable here.
     [Fact]
-    public void ConfigParser_ListsBook()
+    public void ConfigParser_ListsItem()
     {
         With<ConfigParser>(s =>
         {
@@ -164,7 +164,7 @@ public class SourcesPart1Tests
     }
 
     [Fact]
-    public void CompositeParser_ListsBooksAndDelegatesDetailsOfPickedStatus()
+    public void CompositeParser_ListsItemsAndDelegatesDetailsOfPickedStatus()
     {
         With<CompositeParser>(s =>
         {
