@@ -93,7 +93,7 @@ partial class MainForm3
         // 
         this.mainMenu.MenuItems.Add(this.menuItem3);
         this.menuItem3.Text = "Done";
-        this.menuItem3.Click += new System.EventHandler(this.cbSave_ParentChanged);
+        this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
         // 
         // lbLatitude
         // 
@@ -159,7 +159,7 @@ partial class MainForm3
         this.cbGrouping.Size = new System.Drawing.Size(46, 20);
         this.cbGrouping.TabIndex = 6;
         this.cbGrouping.Text = "On";
-        this.cbGrouping.CheckStateChanged += new System.EventHandler(this.cbGrouping_ParentChanged);
+        this.cbGrouping.CheckStateChanged += new System.EventHandler(this.cbGrouping_CheckStateChanged);
         // 
         // cbGroupingOn
         // 
@@ -378,7 +378,7 @@ partial class MainForm3
         this.btTrainMinus.SetPressedImage(((System.Drawing.Image)(resources.GetObject("btTrainMinus.PressedImage"))));
         this.btTrainMinus.Size = new System.Drawing.Size(15, 15);
         this.btTrainMinus.TabIndex = 304;
-        this.btTrainMinus.Click += new System.EventHandler(this.tbTrainHopMinus_Click);
+        this.btTrainMinus.Click += new System.EventHandler(this.btTrainMinus_Click);
         // 
         // btTrainPlus
         // 
@@ -388,7 +388,7 @@ partial class MainForm3
         this.btTrainPlus.SetPressedImage(((System.Drawing.Image)(resources.GetObject("btTrainPlus.PressedImage"))));
         this.btTrainPlus.Size = new System.Drawing.Size(15, 15);
         this.btTrainPlus.TabIndex = 303;
-        this.btTrainPlus.Click += new System.EventHandler(this.tbTrainHopPlus_Click);
+        this.btTrainPlus.Click += new System.EventHandler(this.btTrainPlus_Click);
         // 
         // lbTrainHop
         // 
@@ -418,7 +418,7 @@ partial class MainForm3
         this.cbGPS.Size = new System.Drawing.Size(205, 20);
         this.cbGPS.TabIndex = 302;
         this.cbGPS.Text = "Include GPS coordinates in log";
-        this.cbGPS.CheckStateChanged += new System.EventHandler(this.cbGPS_ParentChanged);
+        this.cbGPS.CheckStateChanged += new System.EventHandler(this.cbGPS_CheckStateChanged);
         // 
         // lbReadLdsMinus
         // 
@@ -428,7 +428,7 @@ partial class MainForm3
         this.lbReadLdsMinus.SetPressedImage(((System.Drawing.Image)(resources.GetObject("lbReadLdsMinus.PressedImage"))));
         this.lbReadLdsMinus.Size = new System.Drawing.Size(15, 15);
         this.lbReadLdsMinus.TabIndex = 301;
-        this.lbReadLdsMinus.Click += new System.EventHandler(this.btReadMinus_Click);
+        this.lbReadLdsMinus.Click += new System.EventHandler(this.lbReadLdsMinus_Click);
         // 
         // lbReadLdsPlus
         // 
@@ -438,7 +438,7 @@ partial class MainForm3
         this.lbReadLdsPlus.SetPressedImage(((System.Drawing.Image)(resources.GetObject("lbReadLdsPlus.PressedImage"))));
         this.lbReadLdsPlus.Size = new System.Drawing.Size(15, 15);
         this.lbReadLdsPlus.TabIndex = 300;
-        this.lbReadLdsPlus.Click += new System.EventHandler(this.btReadPlus_Click);
+        this.lbReadLdsPlus.Click += new System.EventHandler(this.lbReadLdsPlus_Click);
         // 
         // lbDecreaseCooldown
         // 
@@ -448,7 +448,7 @@ partial class MainForm3
         this.lbDecreaseCooldown.SetPressedImage(((System.Drawing.Image)(resources.GetObject("lbDecreaseCooldown.PressedImage"))));
         this.lbDecreaseCooldown.Size = new System.Drawing.Size(15, 15);
         this.lbDecreaseCooldown.TabIndex = 299;
-        this.lbDecreaseCooldown.Click += new System.EventHandler(this.btMinus_Click);
+        this.lbDecreaseCooldown.Click += new System.EventHandler(this.lbDecreaseCooldown_Click);
         // 
         // lbIncreaseCooldown
         // 
@@ -458,7 +458,7 @@ partial class MainForm3
         this.lbIncreaseCooldown.SetPressedImage(((System.Drawing.Image)(resources.GetObject("lbIncreaseCooldown.PressedImage"))));
         this.lbIncreaseCooldown.Size = new System.Drawing.Size(15, 15);
         this.lbIncreaseCooldown.TabIndex = 298;
-        this.lbIncreaseCooldown.Click += new System.EventHandler(this.btPlus_Click);
+        this.lbIncreaseCooldown.Click += new System.EventHandler(this.lbIncreaseCooldown_Click);
         // 
         // lbReadLdsValue
         // 
@@ -525,7 +525,7 @@ partial class MainForm3
         this.btSelectNone.SetPressedImage(((System.Drawing.Image)(resources.GetObject("btSelectNone.PressedImage"))));
         this.btSelectNone.Size = new System.Drawing.Size(100, 20);
         this.btSelectNone.TabIndex = 234;
-        this.btSelectNone.Click += new System.EventHandler(this.btSelectNone_ParentChanged);
+        this.btSelectNone.Click += new System.EventHandler(this.btSelectNone_Click);
         // 
         // btSelectAll
         // 
@@ -535,7 +535,7 @@ partial class MainForm3
         this.btSelectAll.SetPressedImage(((System.Drawing.Image)(resources.GetObject("btSelectAll.PressedImage"))));
         this.btSelectAll.Size = new System.Drawing.Size(100, 20);
         this.btSelectAll.TabIndex = 233;
-        this.btSelectAll.Click += new System.EventHandler(this.btSelectAll_ParentChanged);
+        this.btSelectAll.Click += new System.EventHandler(this.btSelectAll_Click);
         // 
         // lbMinus
         // 
@@ -599,7 +599,7 @@ partial class MainForm3
         this.lbSnapMultiPlus.SetPressedImage(((System.Drawing.Image)(resources.GetObject("lbSnapMultiPlus.PressedImage"))));
         this.lbSnapMultiPlus.Size = new System.Drawing.Size(15, 15);
         this.lbSnapMultiPlus.TabIndex = 210;
-        this.lbSnapMultiPlus.Click += new System.EventHandler(this.lbSnapMulti_Click);
+        this.lbSnapMultiPlus.Click += new System.EventHandler(this.lbSnapMultiPlus_Click);
         // 
         // btBrowse
         // 
@@ -611,7 +611,7 @@ partial class MainForm3
         this.btBrowse.SetPressedImage(((System.Drawing.Image)(resources.GetObject("btBrowse.PressedImage"))));
         this.btBrowse.Size = new System.Drawing.Size(20, 20);
         this.btBrowse.TabIndex = 209;
-        this.btBrowse.Click += new System.EventHandler(this.tbFileLocation_ParentChanged);
+        this.btBrowse.Click += new System.EventHandler(this.btBrowse_Click);
         // 
         // panelSplash
         // 
@@ -636,12 +636,12 @@ partial class MainForm3
         this.lbSplashAbout.TabIndex = 0;
         this.lbSplashAbout.Text = "John Sample";
         this.lbSplashAbout.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-        this.lbSplashAbout.Click += new System.EventHandler(this.panelSplash_Click);
+        this.lbSplashAbout.Click += new System.EventHandler(this.lbSplashAbout_Click);
         // 
         // timerAbout
         // 
         this.timerAbout.Interval = 500;
-        this.timerAbout.Tick += new System.EventHandler(this.btAbout_Click);
+        this.timerAbout.Tick += new System.EventHandler(this.timerAbout_Tick);
         // 
         // MainForm3
         // 
@@ -656,7 +656,7 @@ partial class MainForm3
         this.Menu = this.mainMenu;
         this.Name = "OptionsForm";
         this.Text = "Settings";
-        this.Load += new System.EventHandler(this.lbVersion_Load);
+        this.Load += new System.EventHandler(this.MainForm3_Load);
         this.panel3.ResumeLayout(false);
         this.panel1.ResumeLayout(false);
         this.panelScales.ResumeLayout(false);

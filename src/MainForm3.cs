@@ -50,7 +50,7 @@ public sealed partial class MainForm3 : Form
         {
             // A missing Scales folder throws from GetDirectories; it is swallowed so the screen
             // still opens, with the scale list emptied but not filled.
-            initFileSystem();
+            loadScales();
         }
         catch
         {
@@ -71,7 +71,7 @@ public sealed partial class MainForm3 : Form
     }
 
 
-    private void initFileSystem()
+    private void loadScales()
     {
         DirectoryInfo di = new DirectoryInfo(AppSettings.GetInstance().ProductPath + "Scales");
         cbScales.Items.Clear();
@@ -94,21 +94,20 @@ public sealed partial class MainForm3 : Form
     /// <summary>
     /// Hides the about strip and stops its timer.
     /// </summary>
-    private void hideOptions()
+    private void hideAbout()
     {
-        bool tempboolean = true;
-        panelSplash.Visible = !tempboolean;
-        timerAbout.Enabled = !tempboolean;
+        panelSplash.Visible = false;
+        timerAbout.Enabled = false;
     }
 
     public void ShowOverlay()
     {
-        hideOptions();
+        hideAbout();
         this.Show();
     }
 
     //UI Events
-    private void tbFileLocation_ParentChanged(object sender, EventArgs e)
+    private void btBrowse_Click(object sender, EventArgs e)
     {
         saveFileDialog.FileName = "SYTANO.exe";
         DialogResult dr = saveFileDialog.ShowDialog();
@@ -127,33 +126,33 @@ public sealed partial class MainForm3 : Form
     /// <summary>
     /// Wired to the form's Load event.
     /// </summary>
-    private void lbVersion_Load(object sender, EventArgs e)
+    private void MainForm3_Load(object sender, EventArgs e)
     {
         lbVersion.Text = "Version:" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
     }
 
     private void cbFormat_SelectedIndexChanged(object sender, EventArgs e)
     {            
-        SourceBase sg = (SourceBase)cbFormat.SelectedItem;
-        cbGrouping.Checked = sg.disabled;
+        SourceBase source = (SourceBase)cbFormat.SelectedItem;
+        cbGrouping.Checked = source.disabled;
     }
 
     /// <summary>
     /// Wired to CheckStateChanged; checked means "1" and disabled = true for the selected source.
     /// </summary>
-    private void cbGrouping_ParentChanged(object sender, EventArgs e)
+    private void cbGrouping_CheckStateChanged(object sender, EventArgs e)
     {
-        SourceBase sg = (SourceBase)cbFormat.SelectedItem;
-        sg.disabled = cbGrouping.Checked;
+        SourceBase source = (SourceBase)cbFormat.SelectedItem;
+        source.disabled = cbGrouping.Checked;
         String selected = "0";
         if(cbGrouping.Checked)
         {
             selected = "1";
         }
-        AppSettings.GetInstance().SetValue(sg.ToString() + "Selected", selected);
+        AppSettings.GetInstance().SetValue(source.ToString() + "Selected", selected);
     }
 
-    private void btSelectAll_ParentChanged(object sender, EventArgs e)
+    private void btSelectAll_Click(object sender, EventArgs e)
     {
         // Only sources with usesTextSearch are switched on; others keep their state.
         foreach (SourceBase item in (List<SourceBase>)this.cbFormat.DataSource)
@@ -166,7 +165,7 @@ public sealed partial class MainForm3 : Form
         }
     }
 
-    private void btSelectNone_ParentChanged(object sender, EventArgs e)
+    private void btSelectNone_Click(object sender, EventArgs e)
     {
         // Unlike select-all, this clears every source.
         foreach (SourceBase item in (List<SourceBase>)this.cbFormat.DataSource)
@@ -176,9 +175,9 @@ public sealed partial class MainForm3 : Form
         }
     }
 
-    private void cbSave_ParentChanged(object sender, EventArgs e)
+    private void menuItem3_Click(object sender, EventArgs e)
     {
-        // Only store() persists; every handler on this screen calls set(). Storing before the
+        // Only Save persists; every handler on this screen calls SetValue. Saving before the
         // other forms refresh lets them see the new values.
         AppSettings.GetInstance().Save();
         CatalogForm.GetInstance().CatalogBox.DataSource = SourceBase.GetEnabledSources();
@@ -205,7 +204,7 @@ public sealed partial class MainForm3 : Form
         this.callerForm = form;
     }
 
-    private void cbGPS_ParentChanged(object sender, EventArgs e)
+    private void cbGPS_CheckStateChanged(object sender, EventArgs e)
     {
         if (cbGPS.Checked)
         {
@@ -250,7 +249,7 @@ public sealed partial class MainForm3 : Form
         AppSettings.GetInstance().SetValue("CumulativeSnapInterval", lbValue.ToString());
     }
 
-    private void lbSnapMulti_Click(object sender, EventArgs e)
+    private void lbSnapMultiPlus_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbSnapMulti.Text);
         // Keeps CumulativeSnap within 1 to 5; the minus handler holds the lower end.
@@ -329,7 +328,7 @@ public sealed partial class MainForm3 : Form
         }
     }
 
-    private void btPlus_Click(object sender, EventArgs e)
+    private void lbIncreaseCooldown_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbCooldownValue.Text);
 
@@ -338,7 +337,7 @@ public sealed partial class MainForm3 : Form
         AppSettings.GetInstance().SetValue("CooldownTime", lbValue.ToString());
     }
 
-    private void btMinus_Click(object sender, EventArgs e)
+    private void lbDecreaseCooldown_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbCooldownValue.Text);
         if (lbValue == 1)
@@ -348,7 +347,7 @@ public sealed partial class MainForm3 : Form
         AppSettings.GetInstance().SetValue("CooldownTime", lbValue.ToString());
     }
 
-    private void btReadPlus_Click(object sender, EventArgs e)
+    private void lbReadLdsPlus_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbReadLdsValue.Text);
         if (lbValue == 2048)
@@ -360,7 +359,7 @@ public sealed partial class MainForm3 : Form
         AppSettings.GetInstance().SetValue("ReadLds", lbValue.ToString());
     }
 
-    private void btReadMinus_Click(object sender, EventArgs e)
+    private void lbReadLdsMinus_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbReadLdsValue.Text);
         if (lbValue == 128)
@@ -374,7 +373,7 @@ public sealed partial class MainForm3 : Form
     /// <summary>
     /// Wired to the timer's Tick every 500 ms; shows each entry in turn and wraps back to index 0.
     /// </summary>
-    private void btAbout_Click(object sender, EventArgs e)
+    private void timerAbout_Tick(object sender, EventArgs e)
     {
         lbSplashAbout.Text = aboutStr[aboutInt];
         aboutInt++;
@@ -384,9 +383,9 @@ public sealed partial class MainForm3 : Form
         }
     }
 
-    private void panelSplash_Click(object sender, EventArgs e)
+    private void lbSplashAbout_Click(object sender, EventArgs e)
     {
-        hideOptions();
+        hideAbout();
     }
 
     /// <summary>
@@ -396,7 +395,7 @@ public sealed partial class MainForm3 : Form
     {
     }
 
-    private void tbTrainHopMinus_Click(object sender, EventArgs e)
+    private void btTrainMinus_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbTrainHopValue.Text);
         if (lbValue == 1)
@@ -406,7 +405,7 @@ public sealed partial class MainForm3 : Form
         AppSettings.GetInstance().SetValue("TrainHopInterval", lbValue.ToString());
     }
 
-    private void tbTrainHopPlus_Click(object sender, EventArgs e)
+    private void btTrainPlus_Click(object sender, EventArgs e)
     {
         int lbValue = int.Parse(lbTrainHopValue.Text);
 
