@@ -12,8 +12,8 @@ public sealed class ImageBrowserForm : Form
     public PreviewControlBase SelectedThumbnail;
     public PageState Paging;
     public ThumbnailLoader CurrentLoader;
-    private PreviewControlBase FSelectedPreviewItemFirst;
-    private PreviewControlBase FSelectedPreviewItemLast;
+    private PreviewControlBase FFirstItem;
+    private PreviewControlBase FLastItem;
     public bool UseSmoothScroll;
     private bool FSmartArrange;
     private Point FDown;
@@ -48,13 +48,13 @@ public sealed class ImageBrowserForm : Form
     {
         InitializeComponent();
         this.FDeleteFavoriteButton.SetDrawEnabled(false);
-        this.FScrollBar.AddScrollChangedHandler(new ThumbScrollBar.ScrollChangedHandler(this.FMenu_MouseMove));
-        this.FScrollBar.AddScrollEndHandler(new ThumbScrollBar.ScrollEndHandler(this.FElementsShowHide));
+        this.FScrollBar.AddScrollChangedHandler(new ThumbScrollBar.ScrollChangedHandler(this.FScrollBarMoved));
+        this.FScrollBar.AddScrollEndHandler(new ThumbScrollBar.ScrollEndHandler(this.FScrollBarPaged));
         this.FSmartArrange = (AppSettings.GetInstance().GetValue("SmartArrangeMode").ToLower() == StringTable.GetString(-955873841));
         this.FListModeButton.SetDrawEnabled(this.FSmartArrange);
         this.FGridModeButton.SetDrawEnabled(!this.FSmartArrange);
         this.ApplyDisplaySettings();
-        this.FFooter.AddPageChangedHandler(new NavigationFooter.PageChangedHandler(this.FSelectAlignment));
+        this.FFooter.AddPageChangedHandler(new NavigationFooter.PageChangedHandler(this.FGoToPage));
         string skinName = AppSettings.GetInstance().GetValue(StringTable.GetString(-955873826));
         if (skinName == string.Empty)
         {
@@ -104,7 +104,7 @@ public sealed class ImageBrowserForm : Form
         {
             this.FBackground.Image.Dispose();
         }
-        this.FBackground.Image = (Image)background;
+        this.FBackground.Image = background;
         String entry = String.Empty;
         foreach (String c in lines)
         {
@@ -156,11 +156,11 @@ public sealed class ImageBrowserForm : Form
             }
         }
     }
-    private void FSelectAlignment(Object sender, int page)
+    private void FGoToPage(Object sender, int page)
     {
         this.Paging.Page = page;
         CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
-        FResetPreview();
+        FLoadPage();
     }
     private void ImageBrowserForm_Load(object sender, EventArgs e)
     {
@@ -226,16 +226,16 @@ public sealed class ImageBrowserForm : Form
             }
             if (index == 0)
             {
-                this.FSelectedPreviewItemFirst = item;
+                this.FFirstItem = item;
             }
             if (index == this.CurrentAlbum.items.Count - 1)
             {
-                this.FSelectedPreviewItemLast = item;
+                this.FLastItem = item;
             }
         }
         if (this.CurrentAlbum.name != StringTable.GetString(-955874216))
         {
-            this.FFooter.SetLocation(new Point(0, ((Control)this.FSelectedPreviewItemLast).Top + ((Control)this.FSelectedPreviewItemLast).Height));
+            this.FFooter.SetLocation(new Point(0, this.FLastItem.Top + this.FLastItem.Height));
             this.FFooter.Width = this.ThumbnailPanel.Width - margin;
             this.FFooter.SetPage(this.Paging.Page);
             this.FFooter.Visible = true;
@@ -321,7 +321,7 @@ public sealed class ImageBrowserForm : Form
                     return;
                 }
                 ActionRequest request = new ActionRequest(CurrentAlbum, this.SelectedThumbnail.GetItem());
-                if (!SplashForm.ShowSplash(StringTable.GetString(-955868474), (IActionRequest)request))
+                if (!SplashForm.ShowSplash(StringTable.GetString(-955868474), request))
                 {
                     return;
                 }
@@ -330,14 +330,14 @@ public sealed class ImageBrowserForm : Form
                     DialogHelper.Show(StringTable.GetString(-955871942), StringTable.GetString(-955868456), DialogHelper.MessageKind.Notice);
                     return;
                 }
-                String FExternalAppRunFile = this.SelectedThumbnail.GetItem().Title;
-                String FExternalAppRunBatFile = path + StringTable.GetString(-955872759);
-                StreamWriter FStreamWriter = new StreamWriter(FExternalAppRunBatFile, false, System.Text.Encoding.Default);
-                FStreamWriter.WriteLine(StringTable.GetString(-955872743));
-                FStreamWriter.WriteLine((StringTable.GetString(-955872529) + FExternalAppRunFile).Replace('\r', ' ').Replace('\n', ' '));
-                FStreamWriter.WriteLine(this.SelectedThumbnail.GetItem().DetailText.Replace('\r', ' ').Replace('\n', ' '));
-                FStreamWriter.Close();
-                Process.Start(FExternalAppRunBatFile, string.Empty);
+                String title = this.SelectedThumbnail.GetItem().Title;
+                String runFile = path + StringTable.GetString(-955872759);
+                StreamWriter writer = new StreamWriter(runFile, false, System.Text.Encoding.Default);
+                writer.WriteLine(StringTable.GetString(-955872743));
+                writer.WriteLine((StringTable.GetString(-955872529) + title).Replace('\r', ' ').Replace('\n', ' '));
+                writer.WriteLine(this.SelectedThumbnail.GetItem().DetailText.Replace('\r', ' ').Replace('\n', ' '));
+                writer.Close();
+                Process.Start(runFile, string.Empty);
             }
             catch
             {
@@ -360,12 +360,12 @@ public sealed class ImageBrowserForm : Form
         }
         this.Paging.Page--;
         CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
-        FResetPreview();
+        FLoadPage();
     }
-    private void FResetPreview()
+    private void FLoadPage()
     {
         ConfirmRequest request = new ConfirmRequest(this.CurrentAlbum, this.Paging.Query, this.Paging.Page, this.Paging.FirstOption, this.Paging.SecondOption);
-        if (!SplashForm.ShowSplash(StringTable.GetString(-955871959), (IActionRequest)request))
+        if (!SplashForm.ShowSplash(StringTable.GetString(-955871959), request))
         {
             return;
         }
@@ -387,7 +387,7 @@ public sealed class ImageBrowserForm : Form
     {
         this.Paging.Page++;
         CatalogForm.GetInstance().SetPageNumber(this.Paging.Page);
-        FResetPreview();
+        FLoadPage();
     }
     private void FSetGridMode(object sender, EventArgs e)
     {
@@ -443,7 +443,7 @@ public sealed class ImageBrowserForm : Form
             return;
         }
         ActionRequest request = new ActionRequest(CurrentAlbum, this.SelectedThumbnail.GetItem());
-        if (!SplashForm.ShowSplash(StringTable.GetString(-955868474), (IActionRequest)request))
+        if (!SplashForm.ShowSplash(StringTable.GetString(-955868474), request))
         {
             return;
         }
@@ -537,12 +537,12 @@ public sealed class ImageBrowserForm : Form
             {
                 return;
             }
-            above.LoadContent();
+            above.SelectTile();
             if (above.Top < 0)
             {
                 if (this.UseSmoothScroll)
                 {
-                    this.FMenu_MouseMove(-above.Top);
+                    this.FScrollBy(-above.Top);
                     ResetRefreshTimer();
                 }
                 else
@@ -567,12 +567,12 @@ public sealed class ImageBrowserForm : Form
             {
                 return;
             }
-            below.LoadContent();
+            below.SelectTile();
             if (below.Top + below.Height > this.ThumbnailPanel.Height)
             {
                 if (this.UseSmoothScroll)
                 {
-                    this.FMenu_MouseMove(this.ThumbnailPanel.Height - (below.Top + below.Height));
+                    this.FScrollBy(this.ThumbnailPanel.Height - (below.Top + below.Height));
                     ResetRefreshTimer();
                 }
                 else
@@ -589,12 +589,12 @@ public sealed class ImageBrowserForm : Form
             {
                 return;
             }
-            left.LoadContent();
+            left.SelectTile();
             if (left.Top < 0)
             {
                 if (this.UseSmoothScroll)
                 {
-                    this.FMenu_MouseMove(-left.Top);
+                    this.FScrollBy(-left.Top);
                     ResetRefreshTimer();
                 }
                 else
@@ -611,12 +611,12 @@ public sealed class ImageBrowserForm : Form
             {
                 return;
             }
-            right.LoadContent();
+            right.SelectTile();
             if (right.Top + right.Height > this.ThumbnailPanel.Height)
             {
                 if (this.UseSmoothScroll)
                 {
-                    this.FMenu_MouseMove(this.ThumbnailPanel.Height - (right.Top + right.Height));
+                    this.FScrollBy(this.ThumbnailPanel.Height - (right.Top + right.Height));
                     ResetRefreshTimer();
                 }
                 else
@@ -659,28 +659,28 @@ public sealed class ImageBrowserForm : Form
             ResetRefreshTimer();
         }
     }
-    private void FMenu_MouseMove(object sender, int distance)
+    private void FScrollBarMoved(object sender, int distance)
     {
         FScrollBar.Locked = true;
-        this.FMenu_MouseMove(distance);
+        this.FScrollBy(distance);
         FScrollBar.Locked = false;
         ResetRefreshTimer();
     }
-    private void FElementsShowHide(object sender, int pages)
+    private void FScrollBarPaged(object sender, int pages)
     {
-        this.FMenu_MouseMove(this.ThumbnailPanel.Height * pages);
+        this.FScrollBy(this.ThumbnailPanel.Height * pages);
         ResetRefreshTimer();
     }
-    private void FMenu_MouseMove(int distance)
+    private void FScrollBy(int distance)
     {
-        PreviewControlBase bottom = this.ThumbnailPanel.Controls.Contains(this.FFooter) ? this.FFooter : this.FSelectedPreviewItemLast;
+        PreviewControlBase bottom = this.ThumbnailPanel.Controls.Contains(this.FFooter) ? this.FFooter : this.FLastItem;
         if (bottom.topPosition + bottom.Height + distance < this.ThumbnailPanel.Height)
         {
             distance = this.ThumbnailPanel.Height - (bottom.topPosition + bottom.Height);
         }
-        else if (this.FSelectedPreviewItemFirst.topPosition + distance > 0)
+        else if (this.FFirstItem.topPosition + distance > 0)
         {
-            distance = -this.FSelectedPreviewItemFirst.topPosition;
+            distance = -this.FFirstItem.topPosition;
         }
         foreach (PreviewControlBase cell in this.ThumbnailPanel.Controls)
         {
@@ -715,7 +715,7 @@ public sealed class ImageBrowserForm : Form
         if (Math.Abs(dy) > this.FDragThreshold && this.UseSmoothScroll)
         {
             this.FDown = new Point(e.X, e.Y);
-            this.FMenu_MouseMove(dy);
+            this.FScrollBy(dy);
             this.ThumbnailPanel.Refresh();
         }
     }
@@ -781,7 +781,7 @@ public sealed class ImageBrowserForm : Form
         FLoadFavorite(ProfileSelectorForm.GetInstance().SelectedName);
         FavoriteAlbum album = new FavoriteAlbum();
         album.items = Favorites.Previews;
-        this.ShowAlbum((SourceBase)album);
+        this.ShowAlbum(album);
         ResetRefreshTimer();
     }
     private void FLoadFavorite(String name)
@@ -815,7 +815,7 @@ public sealed class ImageBrowserForm : Form
         FLoadFavorite(ProfileSelectorForm.GetInstance().SelectedName);
         this.Favorites.AddPreview(this.SelectedThumbnail.GetItem(), this.CurrentAlbum);
     }
-    private void FPreview_GroupDelete(object sender, EventArgs e)
+    private void FDeleteFavorite(object sender, EventArgs e)
     {
         if (CurrentAlbum == null || SelectedThumbnail == null)
         {
@@ -827,7 +827,7 @@ public sealed class ImageBrowserForm : Form
             this.Favorites.Previews.Remove(this.SelectedThumbnail.GetItem());
             FavoriteAlbum album = new FavoriteAlbum();
             album.items = Favorites.Previews;
-            this.ShowAlbum((SourceBase)album);
+            this.ShowAlbum(album);
             ResetRefreshTimer();
         }
     }
@@ -925,7 +925,7 @@ public sealed class ImageBrowserForm : Form
         this.FDeleteFavoriteButton.Name = StringTable.GetString(-955869164);
         this.FDeleteFavoriteButton.Size = new System.Drawing.Size(27, 23);
         this.FDeleteFavoriteButton.TabIndex = 11;
-        this.FDeleteFavoriteButton.Click += new System.EventHandler(this.FPreview_GroupDelete);
+        this.FDeleteFavoriteButton.Click += new System.EventHandler(this.FDeleteFavorite);
         // 
         // FEditButton
         // 

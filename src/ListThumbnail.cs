@@ -55,35 +55,35 @@ public sealed class ListThumbnail : PreviewControlBase
 
     private void Row_MouseDown(object sender, MouseEventArgs e)
     {
-        source.OnMouseDown(this, ToRow(sender, e));
+        browser.OnMouseDown(this, ToRow(sender, e));
     }
 
     private void Row_MouseMove(object sender, MouseEventArgs e)
     {
-        source.OnMouseMove(this, ToRow(sender, e));
+        browser.OnMouseMove(this, ToRow(sender, e));
     }
 
     private void Row_MouseUp(object sender, MouseEventArgs e)
     {
-        source.OnMouseUp(this, ToRow(sender, e));
+        browser.OnMouseUp(this, ToRow(sender, e));
     }
 
-    public override void LoadContent()
+    public override void SelectTile()
     {
-        source.CaptureScrollOffset();
+        browser.CaptureScrollOffset();
         this.BackColor = Color.DimGray;
-        if (source.SelectedThumbnail != null && source.SelectedThumbnail != this)
+        if (browser.SelectedThumbnail != null && browser.SelectedThumbnail != this)
         {
-            source.SelectedThumbnail.BackColor = Color.Black;
+            browser.SelectedThumbnail.BackColor = Color.Black;
         }
-        source.SelectedThumbnail = this;
+        browser.SelectedThumbnail = this;
     }
 
     private void Row_Click(object sender, EventArgs e)
     {
-        if (source.SelectedThumbnail != this)
+        if (browser.SelectedThumbnail != this)
         {
-            LoadContent();
+            SelectTile();
         }
     }
 

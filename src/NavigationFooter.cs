@@ -53,7 +53,7 @@ public sealed class NavigationFooter : PreviewControlBase
         return page;
     }
 
-    public override void LoadContent()
+    public override void SelectTile()
     {
     }
 

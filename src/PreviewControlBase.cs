@@ -9,7 +9,7 @@ public abstract class PreviewControlBase : UserControl {
     private IContainer components;
     protected VideoItem item;
     protected PictureBox pictureBox;
-    public ImageBrowserForm source;
+    public ImageBrowserForm browser;
     public int topPosition = 0;
 
     /*
@@ -17,7 +17,7 @@ public abstract class PreviewControlBase : UserControl {
      *  Abstract methods
      * ===========================================
      */
-    public abstract void LoadContent();
+    public abstract void SelectTile();
 
     /*
      * ===========================================
@@ -27,7 +27,7 @@ public abstract class PreviewControlBase : UserControl {
     public PreviewControlBase(VideoItem videoItem, ImageBrowserForm browser) {
         InitializeComponent();
         this.item = videoItem;
-        this.source = browser;
+        this.browser = browser;
     }
 
     public PreviewControlBase() {

@@ -92,32 +92,32 @@ public sealed class ThumbnailTile : PreviewControlBase {
     }
     private void Tile_MouseDown(object sender, MouseEventArgs e) {
         e = this.TranslateMouseEvent(sender, e);
-        source.OnMouseDown((object)this, e);
+        browser.OnMouseDown(this, e);
     }
     private void Tile_MouseMove(object sender, MouseEventArgs e) {
         e = this.TranslateMouseEvent(sender, e);
-        source.OnMouseMove((object)this, e);
+        browser.OnMouseMove(this, e);
     }
     private void Tile_MouseUp(object sender, MouseEventArgs e) {
         e = this.TranslateMouseEvent(sender, e);
-        source.OnMouseUp((object)this, e);
+        browser.OnMouseUp(this, e);
     }
     /// <summary>
     /// Marks this tile as selected; the old selection is reset to Black before the reference is
     /// overwritten.
     /// </summary>
-    public override void LoadContent() {
-        source.CaptureScrollOffset();
+    public override void SelectTile() {
+        browser.CaptureScrollOffset();
         this.BackColor = Color.DimGray;
-        if (source.SelectedThumbnail != null && source.SelectedThumbnail != this) {
-            source.SelectedThumbnail.BackColor = Color.Black;
+        if (browser.SelectedThumbnail != null && browser.SelectedThumbnail != this) {
+            browser.SelectedThumbnail.BackColor = Color.Black;
         }
-        source.SelectedThumbnail = this;
+        browser.SelectedThumbnail = this;
     }
     private void Tile_Click(object sender, EventArgs e) {
         // Clicking the tile that is already selected does nothing.
-        if (source.SelectedThumbnail != this) {
-            LoadContent();
+        if (browser.SelectedThumbnail != this) {
+            SelectTile();
         }
     }
     private void Tile_DoubleClick(object sender, EventArgs e) {

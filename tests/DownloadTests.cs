@@ -316,7 +316,7 @@ public class DownloadTests
 
     internal static void Select(ImageBrowserForm browser, VideoItem item)
     {
-        browser.ThumbnailPanel.Controls.OfType<PreviewControlBase>().First(t => t.GetItem() == item).LoadContent();
+        browser.ThumbnailPanel.Controls.OfType<PreviewControlBase>().First(t => t.GetItem() == item).SelectTile();
     }
 
     /// <summary>
