@@ -8,7 +8,7 @@ public struct BlockInfo
 	public uint PosX;
 	public uint PosY;
 	public int Depth;
-	public Identity Info;
+	public Guid Info;
 	public IntPtr HandleA;
 	public IntPtr HandleB;
 }

@@ -9,7 +9,7 @@ public struct FrameInfo
 	public uint Width;
 	public uint Height;
 	public uint Stride;
-	public Identity Format;
+	public Guid Format;
 	public uint Pitch;
 	public uint Reserved;
 	public uint Offset;

@@ -103,11 +103,11 @@ public sealed class ImageHolder : IDisposable
                 NativeMethods.BitBlt(hdc2, 0, 0, (int)info.Pitch, (int)info.Reserved, hdc3, dest.X, dest.Y, SRCCOPY);
                 Rectangle dest2 = new Rectangle(0, 0, (int)info.Pitch, (int)info.Reserved);
                 m_image.Draw(hdc2, ref dest2, IntPtr.Zero);
-                Rgba blend_func = new Rgba();
-                blend_func.Red = 0;
-                blend_func.Green = 0;
-                blend_func.Blue = (byte)this.m_transparent_alpha;
-                blend_func.Alpha = 0;
+                BlendFunction blend_func = new BlendFunction();
+                blend_func.BlendOp = 0;
+                blend_func.BlendFlags = 0;
+                blend_func.SourceConstantAlpha = (byte)this.m_transparent_alpha;
+                blend_func.AlphaFormat = 0;
                 NativeMethods.AlphaBlend(hdc3, dest.X, dest.Y, dest.Width, dest.Height, hdc2, 0, 0, (int)info.Pitch, (int)info.Reserved, blend_func);
                 g.ReleaseHdc(hdc3);
                 g2.ReleaseHdc(hdc2);
