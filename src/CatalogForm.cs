@@ -209,9 +209,9 @@ public sealed class CatalogForm : Form
     /// <summary>
     /// Takes the value as given, with no lower bound applied.
     /// </summary>
-    public void SetPageNumber(int sk)
+    public void SetPageNumber(int page)
     {
-        _iIndex = sk;
+        _iIndex = page;
         this.txtboxIndex.Text = _iIndex.ToString();
     }
 
@@ -303,7 +303,7 @@ public sealed class CatalogForm : Form
 
         // Paging is built from the same values as the request, but it is only handed over when
         // records are found.
-        PageState editDuels = new PageState(siteEditName, _iIndex, siteCode, siteSuppCode);
+        PageState paging = new PageState(siteEditName, _iIndex, siteCode, siteSuppCode);
 
 
 
@@ -311,9 +311,9 @@ public sealed class CatalogForm : Form
         // calculation.
         SourceBase.ResetAll();
 
-        ConfirmRequest cdu = new ConfirmRequest(SelectedCatalog, siteEditName, _iIndex, siteCode, siteSuppCode);
+        ConfirmRequest request = new ConfirmRequest(SelectedCatalog, siteEditName, _iIndex, siteCode, siteSuppCode);
         // If the splash returns false, the form stays open and nothing is shown.
-        if (!SplashForm.ShowSplash("Calculs écarts...", cdu))
+        if (!SplashForm.ShowSplash("Calculs écarts...", request))
         {
             return;
         }
@@ -322,7 +322,7 @@ public sealed class CatalogForm : Form
 
         if (SelectedCatalog.items.Count != 0)
         {
-            ImageBrowserForm.GetInstance().Paging = editDuels;
+            ImageBrowserForm.GetInstance().Paging = paging;
             ImageBrowserForm.GetInstance().ShowAlbum(SelectedCatalog);
             GC.Collect();
             GC.WaitForPendingFinalizers();

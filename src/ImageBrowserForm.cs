@@ -310,7 +310,7 @@ public sealed class ImageBrowserForm : Form
                 if (CurrentAlbum.statusOptions != null && CurrentAlbum.statusOptions.Count > 1)
                 {
                     ItemPickerForm.GetInstance().ShowPicker(CurrentAlbum);
-                    if (ItemPickerForm.GetInstance().Pending)
+                    if (ItemPickerForm.GetInstance().Cancelled)
                     {
                         return;
                     }
@@ -432,7 +432,7 @@ public sealed class ImageBrowserForm : Form
         if (CurrentAlbum.statusOptions != null && CurrentAlbum.statusOptions.Count > 1)
         {
             ItemPickerForm.GetInstance().ShowPicker(CurrentAlbum);
-            if (ItemPickerForm.GetInstance().Pending)
+            if (ItemPickerForm.GetInstance().Cancelled)
             {
                 return;
             }
@@ -773,7 +773,7 @@ public sealed class ImageBrowserForm : Form
             Favorites.Save();
         }
         ProfileSelectorForm.GetInstance().ShowSelector();
-        if (ProfileSelectorForm.GetInstance().Confirmed)
+        if (ProfileSelectorForm.GetInstance().Cancelled)
         {
             return;
         }
@@ -808,7 +808,7 @@ public sealed class ImageBrowserForm : Form
         ProfileSelectorForm.GetInstance().Left = this.Width / 2 - ProfileSelectorForm.GetInstance().Width / 2;
         ProfileSelectorForm.GetInstance().Top = this.Height / 2 - ProfileSelectorForm.GetInstance().Height / 2;
         ProfileSelectorForm.GetInstance().ShowSelector();
-        if (ProfileSelectorForm.GetInstance().Confirmed)
+        if (ProfileSelectorForm.GetInstance().Cancelled)
         {
             return;
         }

@@ -28,8 +28,8 @@ public sealed class ImageButton : PaintableControl
 
         // The parent's mouse events are hooked instead of the button's own, since the button's
         // window is kept hidden.
-        this.ParentChanged += new EventHandler(BRButtonOnParentChanged_Release);
-        this.EnabledChanged += new EventHandler(BRButtonOnEnabledChanged_Release);
+        this.ParentChanged += new EventHandler(ButtonParentChanged);
+        this.EnabledChanged += new EventHandler(ButtonEnabledChanged);
 
     }
 
@@ -116,7 +116,7 @@ public sealed class ImageButton : PaintableControl
 
     #region Event Handlers
 
-    private void BRButtonOnParentChanged_Release(object sender, EventArgs e)
+    private void ButtonParentChanged(object sender, EventArgs e)
     {
         // The previous parent's mouse events are let go first.
         if (this._hookedParent != null)
@@ -134,7 +134,7 @@ public sealed class ImageButton : PaintableControl
         this.Parent.MouseMove += new MouseEventHandler(ButtonMouseMove);
     }
 
-    private void BRButtonOnEnabledChanged_Release(object sender, EventArgs e)
+    private void ButtonEnabledChanged(object sender, EventArgs e)
     {
 
         this.Refresh();

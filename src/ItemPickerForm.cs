@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Asks for one of a source's status options before Edit and Run. The pick becomes the source's
-/// category; Pending is true when the user cancels.
+/// category; Cancelled is true when the user cancels.
 /// </summary>
 public sealed class ItemPickerForm : Form
 {
@@ -13,7 +13,7 @@ public sealed class ItemPickerForm : Form
     private Button okButton = new Button();
     private Button cancelButton = new Button();
     private SourceBase source;
-    public bool Pending = true;
+    public bool Cancelled = true;
 
     private ItemPickerForm()
     {
@@ -48,7 +48,7 @@ public sealed class ItemPickerForm : Form
     public void ShowPicker(SourceBase source)
     {
         this.source = source;
-        this.Pending = true;
+        this.Cancelled = true;
         optionList.DataSource = null;
         optionList.DataSource = source.statusOptions;
         this.ShowDialog();
@@ -61,7 +61,7 @@ public sealed class ItemPickerForm : Form
             return;
         }
         source.category = (NamedValue)optionList.SelectedItem;
-        Pending = false;
+        Cancelled = false;
         this.Close();
     }
 

@@ -6,14 +6,14 @@ public sealed class MainForm2 : Form
 {
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.MainMenu mainMenu1;
-    private FormLayout appSetting;
+    private FormLayout layout;
 
     public MainForm2()
     {
 
         // Must exist before InitializeComponent, because OnResize calls into it and layout changes
         // made there can raise a resize.
-        appSetting = new FormLayout(this);
+        layout = new FormLayout(this);
         InitializeComponent();
     }
 
@@ -38,7 +38,7 @@ public sealed class MainForm2 : Form
 
     protected override void OnResize(EventArgs e)
     {
-        appSetting.HandleEvent(e);
+        layout.HandleEvent(e);
         base.OnResize(e);
     }
 
@@ -52,7 +52,7 @@ public sealed class MainForm2 : Form
 
     protected override void OnPaint(PaintEventArgs e)
     {
-        appSetting.HandleEvent(e);
+        layout.HandleEvent(e);
     }
 
 }

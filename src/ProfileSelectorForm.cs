@@ -27,7 +27,7 @@ public sealed class ProfileSelectorForm : Form
   /// <summary>
   /// Stays true on cancel or an empty name; only a non-empty selection in OkClicked sets it false.
   /// </summary>
-  public bool Confirmed = true;
+  public bool Cancelled = true;
   /// <summary>
   /// 선택된 파일의 이름
   /// </summary>
@@ -179,7 +179,7 @@ public sealed class ProfileSelectorForm : Form
 
     this.btnCancel.Focus();
     // Reset on every show because the single instance is reused between calls.
-    this.Confirmed = true;
+    this.Cancelled = true;
 
     // show the dialog
     this.ShowDialog();
@@ -201,7 +201,7 @@ public sealed class ProfileSelectorForm : Form
     this.SelectedName = this.cbbFiles.SelectedItem.ToString().Trim();
     if (this.SelectedName != String.Empty)
     {
-      this.Confirmed = false;
+      this.Cancelled = false;
     }
 
     this.Close();

@@ -7,8 +7,6 @@ public sealed partial class TaskItemControl
         Preparing,
         Downloading,
         Completed,
-        // ShowCompleted and RemoveClicked name the finished state Connected; MainForm names it Completed.
-        Connected = Completed,
         Disconnected
     }
 }

@@ -48,7 +48,7 @@ public sealed partial class TaskItemControl : UserControl
     /// so the first two are hidden before the log button takes that spot.
     /// </summary>
     public void ShowCompleted() { 
-        this.State = ItemState.Connected;
+        this.State = ItemState.Completed;
         PauseButton.Visible = false;
         ResumeButton.Visible = false;
         OpenLogButton.Visible = true;
@@ -76,13 +76,13 @@ public sealed partial class TaskItemControl : UserControl
     }
 
     /// <summary>
-    /// A row in the Connected state, which ShowCompleted sets, is dropped from the list without
+    /// A row in the Completed state, which ShowCompleted sets, is dropped from the list without
     /// asking and without calling controller.Remove. Any other state asks first, and cancelling
     /// keeps both the row and the download.
     /// </summary>
     private void RemoveClicked(object sender, EventArgs e)
     {
-        if (this.State != ItemState.Connected)
+        if (this.State != ItemState.Completed)
         {
             if (DialogHelper.Show(StringTable.Get(-955864579), StringTable.Get(-955864640), DialogHelper.MessageKind.Ok))
             {

@@ -70,6 +70,6 @@ public sealed class TextHelper
             return string.Empty;
 
         // return substring
-        return source = source.Substring(startIndex + startDelimiter.Length, endIndex - (startIndex + startDelimiter.Length));
+        return source.Substring(startIndex + startDelimiter.Length, endIndex - (startIndex + startDelimiter.Length));
     }
 }

@@ -6,7 +6,7 @@ using System.Net;
 public sealed class UpdateChecker
 {
     #region 單例類別
-    private static UpdateChecker m_Client;
+    private static UpdateChecker m_Instance;
 
     #region 變數
     private string m_sDomain = StringTable.nl(-955864944);
@@ -25,12 +25,12 @@ public sealed class UpdateChecker
 
     public static UpdateChecker GetInstance()
     {
-        if (m_Client == null)
+        if (m_Instance == null)
         {
-            m_Client = new UpdateChecker();
+            m_Instance = new UpdateChecker();
         }
 
-        return m_Client;
+        return m_Instance;
     }
     #endregion 單例類別
 
@@ -40,7 +40,7 @@ public sealed class UpdateChecker
     /// </summary>
     public bool IsUpdateAvailable()
     {
-        bool IsNewVription = false;
+        bool isNewVersion = false;
 
         System.Net.HttpWebRequest httpWebRequest = null;
         System.Net.WebResponse response = null;
@@ -60,7 +60,7 @@ public sealed class UpdateChecker
 
             if (System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() != this.RemoteVersion)
             {
-                IsNewVription = true;
+                isNewVersion = true;
             }
 
             sr.Close();
@@ -82,7 +82,7 @@ public sealed class UpdateChecker
             httpWebRequest = null;
         }
 
-        return IsNewVription;
+        return isNewVersion;
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ public sealed class UpdateChecker
             Stream stream = response.GetResponseStream();
             fs = new FileStream(this.m_sUpdateFile, FileMode.Create, FileAccess.Write, FileShare.None);
             int iSize = 0;
-            byte[] buffer = new byte[2048 / 1];
+            byte[] buffer = new byte[2048];
             while ((iSize = stream.Read(buffer, 0, buffer.Length)) > 0)
             {
                 fs.Write(buffer, 0, iSize);

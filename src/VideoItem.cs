@@ -39,7 +39,7 @@ public sealed class VideoItem
     /// <summary>
     /// Cursor for NextThumbnailImage; it starts at 0 and is not serialized.
     /// </summary>
-    private int NumberOfThumbnails;
+    private int thumbnailIndex;
 
     public void AddAttribute(String _name, String _value)
     {
@@ -90,14 +90,14 @@ public sealed class VideoItem
     /// </summary>
     public Image NextThumbnailImage()
     {
-        NumberOfThumbnails = NumberOfThumbnails + 1;
-        if (NumberOfThumbnails >= GetThumbnails().Count)
+        thumbnailIndex = thumbnailIndex + 1;
+        if (thumbnailIndex >= GetThumbnails().Count)
         {
-            NumberOfThumbnails = 0;
+            thumbnailIndex = 0;
         }
         if (GetThumbnails().Count == 0)
             return null;
-        return GetThumbnails()[NumberOfThumbnails].GetImage();
+        return GetThumbnails()[thumbnailIndex].GetImage();
     }
 
     /// <summary>
