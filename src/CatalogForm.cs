@@ -238,7 +238,7 @@ public sealed class CatalogForm : Form
         }
     }
 
-    private void btnAnnuler_Click(object sender, EventArgs e)
+    private void menuItemAnnuler_Click(object sender, EventArgs e)
     {
         this.Hide();
     }
@@ -248,7 +248,7 @@ public sealed class CatalogForm : Form
         inputPanel1.Enabled = true;
     }
 
-    private void txtboxUser_LostFocus_GotFocus(object sender, EventArgs e)
+    private void txtboxEditing_LostFocus(object sender, EventArgs e)
     {
         inputPanel1.Enabled = false;
     }
@@ -564,7 +564,7 @@ public sealed class CatalogForm : Form
         this.txtboxEditing.GotFocus += new EventHandler(this.txtboxEditing_GotFocus);
         this.txtboxEditing.KeyDown += new KeyEventHandler(this.txtboxEditing_KeyDown);
         this.txtboxEditing.KeyUp += new KeyEventHandler(this.txtboxEditing_KeyUp);
-        this.txtboxEditing.LostFocus += new EventHandler(this.txtboxUser_LostFocus_GotFocus);
+        this.txtboxEditing.LostFocus += new EventHandler(this.txtboxEditing_LostFocus);
         // 
         // lblLieu
         // 
@@ -602,7 +602,7 @@ public sealed class CatalogForm : Form
         // menuItemAnnuler
         // 
         this.menuItemAnnuler.Text = "Annuler";
-        this.menuItemAnnuler.Click += new EventHandler(this.btnAnnuler_Click);
+        this.menuItemAnnuler.Click += new EventHandler(this.menuItemAnnuler_Click);
         // 
         // menuItemValider
         // 

@@ -47,7 +47,7 @@ public sealed class FavoriteAlbum : SourceBase
     /// <summary>
     /// Appends the status options of the item's own source that the album does not hold yet.
     /// </summary>
-    public void FElementAppendUnique(VideoItem item)
+    public void AppendStatusOptions(VideoItem item)
     {
         selectedSource = FindSource(item);
         if (selectedSource == null)
@@ -66,7 +66,7 @@ public sealed class FavoriteAlbum : SourceBase
     /// <summary>
     /// Removes the status options that the selected item's own source does not offer.
     /// </summary>
-    public void FElementRemoveUnique()
+    public void RemoveForeignStatusOptions()
     {
         statusOptions.RemoveAll(delegate(NamedValue option)
         {

@@ -24,21 +24,19 @@ public sealed class HashHelper
     /// </summary>
     public static String HashFile(String strFileName)
     {
-        String strBufferText = String.Empty;
         FileStream fin = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
         byte[] bin = new byte[fin.Length];
         fin.Read(bin, 0, (int)fin.Length);
         fin.Close();
         byte[] balt = System.Text.Encoding.UTF8.GetBytes(encryptKey);
-        byte[] bcombained = new byte[bin.Length + balt.Length];
-        System.Buffer.BlockCopy(bin, 0, bcombained, 0, bin.Length);
-        System.Buffer.BlockCopy(balt, 0, bcombained, bin.Length, balt.Length);
+        byte[] bcombined = new byte[bin.Length + balt.Length];
+        System.Buffer.BlockCopy(bin, 0, bcombined, 0, bin.Length);
+        System.Buffer.BlockCopy(balt, 0, bcombined, bin.Length, balt.Length);
         // The result is the Base64 of a 20-byte SHA-1 digest, always 28 characters. For the same
         // bytes it equals HashText's result, so HashText(s) matches a file holding s as UTF-8 with
         // no byte-order mark.
-        byte[] bhash = SHA1.Create().ComputeHash(bcombained);
-        strBufferText = Convert.ToBase64String(bhash);
-        return strBufferText;
+        byte[] bhash = SHA1.Create().ComputeHash(bcombined);
+        return Convert.ToBase64String(bhash);
     }
 
     /// <summary>
@@ -47,18 +45,15 @@ public sealed class HashHelper
     /// </summary>
     public static string HashText(string strBase)
     {
-        String strBufferText = String.Empty;
-
         byte[] bin = System.Text.Encoding.UTF8.GetBytes(strBase);
         byte[] balt = System.Text.Encoding.UTF8.GetBytes(encryptKey);
-        byte[] bcombained = new byte[bin.Length + balt.Length];
+        byte[] bcombined = new byte[bin.Length + balt.Length];
 
-        System.Buffer.BlockCopy(bin, 0, bcombained, 0, bin.Length);
-        System.Buffer.BlockCopy(balt, 0, bcombained, bin.Length, balt.Length);
+        System.Buffer.BlockCopy(bin, 0, bcombined, 0, bin.Length);
+        System.Buffer.BlockCopy(balt, 0, bcombined, bin.Length, balt.Length);
 
-        byte[] bhash = SHA1.Create().ComputeHash(bcombained);
-        strBufferText = Convert.ToBase64String(bhash);
-        return strBufferText;
+        byte[] bhash = SHA1.Create().ComputeHash(bcombined);
+        return Convert.ToBase64String(bhash);
     }
 }
 

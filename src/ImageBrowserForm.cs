@@ -49,7 +49,7 @@ public sealed class ImageBrowserForm : Form
         InitializeComponent();
         this.FDeleteFavoriteButton.SetDrawEnabled(false);
         this.FScrollBar.AddScrollChangedHandler(new ThumbScrollBar.ScrollChangedHandler(this.FScrollBarMoved));
-        this.FScrollBar.AddScrollEndHandler(new ThumbScrollBar.ScrollEndHandler(this.FScrollBarPaged));
+        this.FScrollBar.AddScrollPageHandler(new ThumbScrollBar.ScrollPageHandler(this.FScrollBarPaged));
         this.FSmartArrange = (AppSettings.GetInstance().GetValue("SmartArrangeMode").ToLower() == StringTable.GetString(-955873841));
         this.FListModeButton.SetDrawEnabled(this.FSmartArrange);
         this.FGridModeButton.SetDrawEnabled(!this.FSmartArrange);
@@ -304,8 +304,8 @@ public sealed class ImageBrowserForm : Form
             {
                 if (this.CurrentAlbum.name == StringTable.GetString(-955874216))
                 {
-                    ((FavoriteAlbum)CurrentAlbum).FElementAppendUnique(this.SelectedThumbnail.GetItem());
-                    ((FavoriteAlbum)CurrentAlbum).FElementRemoveUnique();
+                    ((FavoriteAlbum)CurrentAlbum).AppendStatusOptions(this.SelectedThumbnail.GetItem());
+                    ((FavoriteAlbum)CurrentAlbum).RemoveForeignStatusOptions();
                 }
                 if (CurrentAlbum.statusOptions != null && CurrentAlbum.statusOptions.Count > 1)
                 {
@@ -426,8 +426,8 @@ public sealed class ImageBrowserForm : Form
         }
         if (this.CurrentAlbum.name == StringTable.GetString(-955874216))
         {
-            ((FavoriteAlbum)CurrentAlbum).FElementAppendUnique(this.SelectedThumbnail.GetItem());
-            ((FavoriteAlbum)CurrentAlbum).FElementRemoveUnique();
+            ((FavoriteAlbum)CurrentAlbum).AppendStatusOptions(this.SelectedThumbnail.GetItem());
+            ((FavoriteAlbum)CurrentAlbum).RemoveForeignStatusOptions();
         }
         if (CurrentAlbum.statusOptions != null && CurrentAlbum.statusOptions.Count > 1)
         {

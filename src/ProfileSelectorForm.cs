@@ -20,7 +20,7 @@ public sealed class ProfileSelectorForm : Form
   private ImageButton2 btnReload;
   private static ProfileSelectorForm instance;
   /// <summary>
-  /// Folder "MyPreview" beside the running assembly; LoadProfiles returns no files if it does not
+  /// The favourites folder beside the running assembly; LoadProfiles lists no files if it does not
   /// exist.
   /// </summary>
   private String profileDirectory = SYTANO.WebSiteUtil.FavoriteXml.Folder;

@@ -5,15 +5,15 @@ using System.Windows.Forms;
 /// <summary>
 /// The browser's scroll bar for smooth scrolling. The thumb follows the content as the browser
 /// moves it (MoveBy). Dragging the thumb raises ScrollChanged with the distance to move the
-/// content; a click on the track above or below the thumb raises ScrollEnd with the pages to move.
+/// content; a click on the track above or below the thumb raises ScrollPage with the pages to move.
 /// </summary>
 public sealed class ThumbScrollBar : Control
 {
     public delegate void ScrollChangedHandler(object sender, int distance);
-    public delegate void ScrollEndHandler(object sender, int pages);
+    public delegate void ScrollPageHandler(object sender, int pages);
 
     private event ScrollChangedHandler ScrollChanged;
-    private event ScrollEndHandler ScrollEnd;
+    private event ScrollPageHandler ScrollPage;
 
     /// <summary>
     /// Set while the browser moves the content; drag moves are not raised meanwhile.
@@ -36,9 +36,9 @@ public sealed class ThumbScrollBar : Control
         ScrollChanged += handler;
     }
 
-    public void AddScrollEndHandler(ScrollEndHandler handler)
+    public void AddScrollPageHandler(ScrollPageHandler handler)
     {
-        ScrollEnd += handler;
+        ScrollPage += handler;
     }
 
     public void SetActive(bool active)
@@ -96,9 +96,9 @@ public sealed class ThumbScrollBar : Control
             dragging = true;
             dragStart = e.Y;
         }
-        else if (ScrollEnd != null)
+        else if (ScrollPage != null)
         {
-            ScrollEnd(this, e.Y < thumb.Top ? 1 : -1);
+            ScrollPage(this, e.Y < thumb.Top ? 1 : -1);
         }
     }
 
